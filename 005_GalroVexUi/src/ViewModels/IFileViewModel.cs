@@ -1,0 +1,39 @@
+using System.Threading.Tasks;
+using Avalonia.Platform.Storage;
+using GalroVex.Data;
+
+namespace GalroVex.Ui.ViewModels;
+
+public interface IFileViewModel
+{
+    /// <summary>
+    /// Settable so a view can drive the scroll position as well as read it.
+    /// </summary>
+    double ScrollPercent { get; set; }
+    
+    /// <summary>
+    /// Write-only: the view reports drag state here, and nothing can read it back through this
+    /// interface.
+    /// </summary>
+    bool IsDragActive { set; }
+        
+    bool CanLoad { get; }
+        
+    bool CanUnload { get; }
+        
+    bool CanCancelLoad { get; }
+        
+    UiFile SelectedFile { get; set; }
+        
+    Task HandleImportClicked();
+
+    Task HandleExportClicked(UiFile uif);
+
+    void HandleDeleteClicked(UiFile uif);
+        
+    void HandleFileDropped(IStorageFile file);
+
+    void LoadOrUnload(UiFile uif);
+
+    void CancelLoad();
+}

@@ -1,0 +1,12 @@
+using System.Collections.ObjectModel;
+using GalroVex.Ui.Model;
+
+namespace GalroVex.Ui.ViewModels;
+
+public interface ILapViewModel
+{
+    /// <summary>
+    /// Get-only, so laps are changed in place and bound views keep the same collection.
+    /// </summary>
+    ObservableCollection<Lap> Laps { get; }
+}
