@@ -14,15 +14,12 @@ namespace GalroVex.Model
     public class Activity : ReactiveUI.ReactiveObject
     {
         private string? id;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public string? Id { get => id; set => this.RaiseAndSetIfChanged(ref id, value); }
 
         private FileVersion? version;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public FileVersion? Version { get => version; set => this.RaiseAndSetIfChanged(ref version, value); }
 
         private FileVersion? undoneVersion;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public FileVersion? UndoneVersion { get => undoneVersion; set => this.RaiseAndSetIfChanged(ref undoneVersion, value); }
 
         /// <summary>
@@ -32,19 +29,15 @@ namespace GalroVex.Model
         public FileVersion? RedoVersion => UndoneVersion?.MadeBy is { } edit && edit.PreviousId == Version?.Id ? UndoneVersion : null;
 
         private ActivityOrigin _origin;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public ActivityOrigin Origin { get => _origin; set => this.RaiseAndSetIfChanged(ref _origin, value); }
 
         private IReadOnlyList<ActivityLink> links;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public IReadOnlyList<ActivityLink> Links { get => links; set => this.RaiseAndSetIfChanged(ref links, value); }
 
         private string? name;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public string? Name { get => name; set => this.RaiseAndSetIfChanged(ref name, value); }
 
         private string? description;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public string? Description { get => description; set => this.RaiseAndSetIfChanged(ref description, value); }
 
         public string? Type { get; set; }
@@ -52,7 +45,6 @@ namespace GalroVex.Model
         public string? DeviceName { get; set; }
 
         private DateTime startTime;
-        [ReactiveUI.Fody.Helpers.Reactive]
         public DateTime StartTime { get => startTime; set => this.RaiseAndSetIfChanged(ref startTime, value); }
 
         public DateTime StartTimeLocal => StartTime.ToLocalTime();

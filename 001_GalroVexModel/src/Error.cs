@@ -3,7 +3,7 @@ namespace GalroVex.Model;
 /// <summary>
 /// The app's failure cases. <see cref="SiteRefusal.UserMessage"/> is the sentence a place can show as it stands.
 /// </summary>
-public abstract closed record Error {
+public abstract record Error {
 	protected Error() { }
 
 	/// <summary>
@@ -16,7 +16,7 @@ public abstract closed record Error {
 	/// A site's door is shut. Every subtype names the site it turned away, so a screen says exactly
 	/// which service wants attention.
 	/// </summary>
-	public abstract closed record SiteRefusal : Error {
+	public abstract record SiteRefusal : Error {
 		/// <summary>
 		/// Each subtype builds its sentence from Site.Name, so the message always names the service
 		/// that refused.

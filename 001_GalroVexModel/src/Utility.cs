@@ -6,7 +6,7 @@ using System.IO.Compression;
 using System.Linq;
 using Avalonia.Platform.Storage;
 using ReactiveUI;
-using ReactiveUI.Fody.Helpers;
+using ReactiveUI.SourceGenerators;
 
 namespace GalroVex.Model;
 
@@ -45,7 +45,7 @@ public partial class FileVersion : ReactiveObject
     /// <summary>
     /// Reactive so views refresh when a summary moves from NotRead to Read.
     /// </summary>
-    [Reactive] public FileSummary Summary { get; set; } = new FileSummary.NotRead();
+    [Reactive] public partial FileSummary Summary { get; set; } = new FileSummary.NotRead();
 
 
     /// <summary>

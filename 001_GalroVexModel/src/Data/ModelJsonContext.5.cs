@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using GalroVex.Model.Livestrava;
 using GalroVex.Model.Strava;
 
 namespace GalroVex.Model.Data;

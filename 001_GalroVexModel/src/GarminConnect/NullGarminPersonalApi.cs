@@ -5,14 +5,14 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using ReactiveUI;
-using ReactiveUI.Fody.Helpers;
+using ReactiveUI.SourceGenerators;
 
 namespace GalroVex.Model.GarminConnect
 {
-    public class NullGarminPersonalApi: ReactiveObject, IGarminPersonalApi, IGarminReader
+    public partial class NullGarminPersonalApi: ReactiveObject, IGarminPersonalApi, IGarminReader
     {
         [Reactive]
-        public GarminKey Key { get; private set; }
+        public partial GarminKey Key { get; private set; }
 
         public bool IsSignedIn => Key.UsableKey != null;
 

@@ -18,7 +18,7 @@ namespace GalroVex.Model.Strava
             {
                 Id = id,
                 Origin = new ActivityOrigin.Download(OnlineSite.Strava),
-                Links = new(new ActivityLink(OnlineSite.Strava, act.Id)),
+                Links = [new ActivityLink(OnlineSite.Strava, act.Id)],
                 Name = act.Name,
                 Description = act.Description,
                 Type = act.Type,

@@ -1,26 +1,26 @@
 namespace GalroVex.Model.Workouts;
 
 using ReactiveUI;
-using ReactiveUI.Fody.Helpers;
+using ReactiveUI.SourceGenerators;
 using Units;
 
 /// <summary>
 /// A reactive distance value; Value always counts in Unit, so changing one alone changes the length
 /// meant.
 /// </summary>
-public class Distance : ReactiveObject
+public partial class Distance : ReactiveObject
 {
     /// <summary>
     /// The distance, measured in <see cref="Unit"/>.
     /// </summary>
     [Reactive]
-    public double Value { get; set; }
+    public partial double Value { get; set; }
 
     /// <summary>
     /// The unit of measurement for the distance.
     /// </summary>
     [Reactive]
-    public Unit Unit { get; set; }
+    public partial Unit Unit { get; set; }
 
     public Distance()
     {

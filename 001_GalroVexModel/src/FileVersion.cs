@@ -1,0 +1,10 @@
+namespace GalroVex.Model;
+
+public partial class FileVersion
+{
+    public FileVersion(string name, byte[] bytes)
+    {
+        Name = name;
+        Bytes = bytes;
+    }
+}

@@ -1,0 +1,6 @@
+namespace GalroVex.Model.GarminConnect;
+
+/// <summary>The format of a file uploaded to Garmin Connect.</summary>
+public enum GarminFileFormat
+{
+}

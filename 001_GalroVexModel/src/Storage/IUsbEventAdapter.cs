@@ -1,0 +1,4 @@
+namespace GalroVex.Model.Storage;
+
+/// <summary>Reports usb devices coming and going.</summary>
+public interface IUsbEventAdapter;
