@@ -23,17 +23,17 @@ public interface IFileViewModel
         
     bool CanCancelLoad { get; }
         
-    UiFile SelectedFile { get; set; }
+    OpenFile SelectedFile { get; set; }
         
     Task HandleImportClicked();
 
-    Task HandleExportClicked(UiFile uif);
+    Task HandleExportClicked(OpenFile uif);
 
-    void HandleDeleteClicked(UiFile uif);
+    void HandleDeleteClicked(OpenFile uif);
         
     void HandleFileDropped(IStorageFile file);
 
-    void LoadOrUnload(UiFile uif);
+    void LoadOrUnload(OpenFile uif);
 
     void CancelLoad();
 }

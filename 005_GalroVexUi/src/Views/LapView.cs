@@ -18,21 +18,10 @@ namespace GalroVex.Ui.Views;
 /// Code-behind for the lap editor; bindings are compiled against LapListViewModel, so renamed
 /// view-model members break the build.
 /// </summary>
-public class LapView : UserControl
+public partial class LapView : UserControl
 {
     public LapView()
     {
         InitializeComponent();
-    }
-
-    /// <summary>
-    /// Passing false skips XAML loading, leaving the control without its declared content.
-    /// </summary>
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-            AvaloniaXamlLoader.Load(this);
-        }
     }
 }

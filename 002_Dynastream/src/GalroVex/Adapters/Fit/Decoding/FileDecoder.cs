@@ -1,6 +1,6 @@
 using GalroVex.Adapters.Fit.Decoding.Recoveries;
 using GalroVex.Model;
-using GalroVex.Model.Recovery;
+using static GalroVex.Model.Recovery;
 using GalroVex.Model.Workouts;
 
 using Dynastream.Fit;
@@ -211,7 +211,7 @@ internal class FileDecoder(int fileStart, int dataStart, uint dataSize, IDecodeL
         }
 
         var status = Judge(mesg);
-        if (status == RecordCorruptionStatus.Implausible)
+        if (status == RecordCorruptionStatus.Rejected)
             return SkipGarbageRecord(bytes, position + messageSize);
 
         var timestampField = mesg.GetField(TimestampFieldNum);
@@ -264,7 +264,7 @@ internal class FileDecoder(int fileStart, int dataStart, uint dataSize, IDecodeL
         }
 
         var status = Judge(mesg);
-        if (status == RecordCorruptionStatus.Implausible)
+        if (status == RecordCorruptionStatus.Rejected)
             return SkipGarbageRecord(bytes, position + messageSize);
 
         // No timestamp recovery for a compressed message.
@@ -339,10 +339,10 @@ internal class FileDecoder(int fileStart, int dataStart, uint dataSize, IDecodeL
     private RecordCorruptionStatus Judge(Mesg mesg)
     {
         if (mesg.Num != MesgNum.Record)
-            return RecordCorruptionStatus.Trustworthy;
+            return RecordCorruptionStatus.RestartCandidate;
 
         var status = detector_.EvaluateRecord(Dynastream.Fit.RecordValuesReader.Read(mesg));
-        if (status == RecordCorruptionStatus.Implausible)
+        if (status == RecordCorruptionStatus.Rejected)
         {
             listener_.AcceptRecovery(new GarbageRecordDropped((int)mesg.SourceIndex));
             Log.Warn($"Discarding implausible record at stream position {mesg.SourceIndex}");
@@ -355,7 +355,7 @@ internal class FileDecoder(int fileStart, int dataStart, uint dataSize, IDecodeL
     {
         // Only trustworthy messages move the restart point, so resync never restarts from a
         // doubtful record.
-        if (status == RecordCorruptionStatus.Trustworthy)
+        if (status == RecordCorruptionStatus.RestartCandidate)
             restart_ = RestartPoint.Advance(restart_, mesg, header.Value);
 
         Report(mesg);
