@@ -1,4 +1,3 @@
-using GalroVex.Data.Fit.Extensions;
 using GalroVex.Data.Tracks;
 using GalroVex.Model;
 using Track = GalroVex.Data.Tracks.Track;

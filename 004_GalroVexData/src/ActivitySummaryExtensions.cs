@@ -14,7 +14,7 @@ public static class ActivitySummaryExtensions
     /// when no file was read.
     /// </summary>
     public static double? GetMeters(this Activity act) => act.GetReadSummary()?.Meters ?? act.Distance.Meters().NullIfNotPositive();
-    public static double? GetSeconds(this Activity act) => act.GetReadSummary()?.Seconds ?? act.Duration.NullIfNotPositive();
+    public static double? GetSeconds(this Activity act) => act.GetReadSummary()?.Seconds ?? ((double)act.Duration).NullIfNotPositive();
 
     // The local copy was opened, so its telemetry is the ground truth and the site's numbers are only a fallback.
     static FileSummary.Read? GetReadSummary(this Activity act) => act.Version?.Summary as FileSummary.Read;

@@ -51,7 +51,7 @@ public static class Exporter
     /// <summary>
     /// The pattern also skips null entries among the records.
     /// </summary>
-    private static bool HasPositions(FitFile fit) => fit.Records.Any(r => r is { HasPositionData: true });
+    private static bool HasPositions(FitFile fit) => fit.Records.Any(r => r?.HasPosition() == true);
 
     /// <summary>
     /// GPX is the fallthrough for any format that is neither TCX nor FIT, so a new format added to

@@ -20,7 +20,7 @@ internal static class FitProfile
     /// underscores and spaces; the first match wins, so list more specific keys before any shorter key they contain.
     /// <paramref name="fallback"/> when no key matches, and null when <paramref name="type"/> is blank.
     /// </summary>
-    public static T? ParseSiteType<T>(string? type, (string Key, T Value)[] parts, T fallback) where T : struct
+    public static T? ParseSiteType<T>(string? type, (string Key, T Value)[] parts, T? fallback = null) where T : struct
     {
         // Blank input yields null rather than the fallback, so callers can tell "no type given"
         // from "type not recognised".

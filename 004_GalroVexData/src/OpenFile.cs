@@ -5,7 +5,6 @@ using GalroVex.Data.Fit;
 using GalroVex.Model;
 using GalroVex.Model.Extensions;
 using ReactiveUI;
-using ReactiveUI.Fody.Helpers;
 
 namespace GalroVex.Data;
 
@@ -16,9 +15,7 @@ public class OpenFile : ReactiveObject
     /// </summary>
     public DateTime ImportedAt { get; init; }
 
-    [Reactive]
     public Activity Activity { get; set=> this.RaiseAndSetIfChanged(ref field, value); }
-    [Reactive]
     public LoadState Load { get; set=> this.RaiseAndSetIfChanged(ref field, value); }
 
     /// <summary>Absent until a pending file's timestamps are loaded.</summary>
@@ -30,19 +27,16 @@ public class OpenFile : ReactiveObject
     /// Bumped on any change to the decoded records.
     /// Private setter: only MarkChanged bumps.
     /// </summary>
-    [Reactive]
     public int Revision { get; private set => this.RaiseAndSetIfChanged(ref field, value); }
 
     /// <summary>
     /// The current time range, as index range into records.
     /// </summary>
-    [Reactive]
     public RecordSelection Selection { get; set=> this.RaiseAndSetIfChanged(ref field, value); }
 
     /// <summary>
     /// A transient index into records.
     /// </summary>
-    [Reactive]
     public int Playhead { get; set=> this.RaiseAndSetIfChanged(ref field, value); }
     /// <summary>
     /// StartWith then Skip(1) drops the current file, so only a later change of FitFile fires,
@@ -60,7 +54,6 @@ public class OpenFile : ReactiveObject
     /// <summary>
     /// Any pending edit, or none if no edit is in progress.
     /// </summary>
-    [Reactive]
     public Edit UnsavedEdit { get; private set=> this.RaiseAndSetIfChanged(ref field, value); }
 
     public OpenFile()

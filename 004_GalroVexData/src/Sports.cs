@@ -30,7 +30,7 @@ public static class Sports {
     /// A null sport is Unknown, while any sport outside the listed families, including Generic,
     /// falls to Other.
     /// </summary>
-    public static SportFamily GetFamily(FitSport? sport) {
+    public static SportFamily GetFamily(this FitSport? sport) {
         return sport?.Number switch {
             (byte)Sport.Cycling => SportFamily.Ride,
             (byte)Sport.EBiking => SportFamily.Ride,

@@ -45,11 +45,11 @@ public static class SubSports {
     /// FitProfile.ParseSiteType compares case.
     /// </summary>
     private static readonly (string Key, SubSport Value)[] SiteParts = [
-        ("Enduro", SubSport.Mountain),
-        ("Indoorcycling", SubSport.IndoorCycling),
-        ("Mountainbike", SubSport.Mountain),
-        ("Training", SubSport.CardioTraining),
-        ("Trainer", SubSport.Treadmill)
+        ("ENDURO", SubSport.Mountain),
+        ("INDOORCYCLING", SubSport.IndoorCycling),
+        ("MOUNTAINBIKE", SubSport.Mountain),
+        ("TRAINING", SubSport.CardioTraining),
+        ("TRAINER", SubSport.Treadmill)
     ];
 
     private static readonly SubSport[] AnySport = [

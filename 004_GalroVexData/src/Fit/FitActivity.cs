@@ -30,7 +30,7 @@ internal static class FitActivity
             activity.SetLocalTimestamp((uint)(seconds + offset));
     }
 
-    internal static long? GetPlausibleLocalOffset(ActivityMesg activity)
+    internal static long? GetPlausibleLocalOffset(this ActivityMesg activity)
     {
         long? offset = GetAnyLocalOffset(activity);
         if (offset is long seconds)

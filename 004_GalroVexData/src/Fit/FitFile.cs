@@ -585,9 +585,9 @@ public class FitFile
     activity.SetTimestamp(endTime);
     activity.SetTotalTimerTime(session.GetTotalTimerTime());
     // The local offset is taken from the earliest file only.
-    activity.SetLocalTimestamp(sorted.First().GetLocalOffset(null, null));
+    FitActivity.SetLocalTimestamp(activity, sorted.First().GetLocalOffset(null, null));
     activity.SetNumSessions(1);
-    activity.SetType(Activity.Manual);
+    activity.SetType(Dynastream.Fit.Activity.Manual);
     activity.SetEvent(Event.Activity);
     activity.SetEventType(EventType.Stop);
 
@@ -1087,7 +1087,7 @@ public class FitFile
     return ActivityBuilder.Build(this, run, start, end, from, to, GetLocalOffset(null, null));
   }
 
-  internal List<(DateTime time, Mesg m)> GetTimedMessages(DateTime start, DateTime end)
+  internal List<(DateTime Instant, Mesg Mesg)> GetTimedMessages(DateTime start, DateTime end)
   {
     List<(DateTime, Mesg)> messages = Get<LengthMesg>().Select(length =>
     {

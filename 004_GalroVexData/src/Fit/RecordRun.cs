@@ -57,7 +57,7 @@ public sealed class RecordRun
     {
         var detector = new RecordCorruptionDetector();
 
-        return records.Where(record => detector.EvaluateRecord(RecordValuesReader.Read(record)) is RecordCorruptionStatus.Corrupt).ToList();
+        return records.Where(record => detector.EvaluateRecord(RecordValuesReader.Read(record)) is RecordCorruptionStatus.Rejected).ToList();
     }
 
     private static readonly Quantity MaxSpeed = new(1000.0, Units.Unit.MetersPerSecond);

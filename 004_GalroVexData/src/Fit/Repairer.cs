@@ -92,7 +92,7 @@ public static class Repairer
 
 	/// <summary>True when the file has no local time offset.</summary>
 	public static bool NeedsTimeZone(FitFile fit, string fileName)
-		=> fit.GetLocalOffset(fileName) is null;
+		=> fit.GetLocalOffset(fileName, null) is null;
 
 	public static bool IsRequiredFailureThatRepairRemediates(ValidationReportEntry entry)
 		=> IsFailureThatRepairRemediates(entry) &&

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dynastream.Fit;
+using DateTime = System.DateTime;
 using GalroVex.Data.Fit;
 
 namespace GalroVex.Data.Thumbnails;

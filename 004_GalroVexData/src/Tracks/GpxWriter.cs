@@ -35,7 +35,7 @@ public static class GpxWriter
                 TrackXmlWriter.WriteElement(w, GpxTrackpointFields.Gpx + "type", GetTypeName(session.Sport));
                 // Pause markers are dropped and any segment left empty is skipped, so no empty
                 // trkseg is written. Laps are flattened, since GPX has no lap level.
-                var segments = session.Laps.SelectMany(l => l.Segments).Select(s => s.Where(p => !p.IsPauseMarker).ToList())
+                var segments = session.Laps.SelectMany(l => l.Segments).Select(s => s.ToList())
                     .Where(s => s.Count > 0);
                 foreach (var segment in segments)
                 {

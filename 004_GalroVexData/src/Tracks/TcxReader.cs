@@ -16,8 +16,8 @@ internal sealed class TcxNames<T>(params (T Value, string Name)[] pairs) where T
 
 internal static class TcxNames
 {
-    public static readonly TcxNames<Sport> Sports = new((Sport.Running, "Running"), (Sport.Biking, "Biking"));
-    public static readonly TcxNames<Intensity> Intensities = new((Intensity.Active, "Active"), (Intensity.Resting, "Resting"));
+    public static readonly TcxNames<Sport> Sports = new((Sport.Running, "Running"), (Sport.Cycling, "Biking"));
+    public static readonly TcxNames<Intensity> Intensities = new((Intensity.Active, "Active"), (Intensity.Rest, "Resting"));
     /// <summary>
     /// The TCX name "Location" maps to PositionLap; other trigger names parse to null.
     /// </summary>

@@ -1,6 +1,7 @@
 using System.Collections.Immutable;
 using System.Runtime.InteropServices;
 using Dynastream.Fit;
+using DateTime = System.DateTime;
 using GalroVex.Data.Fit;
 
 namespace GalroVex.Data.Fit.Edits;
@@ -8,7 +9,7 @@ namespace GalroVex.Data.Fit.Edits;
 /// <summary>
 /// A null range means every record is considered.
 /// </summary>
-public class CleanUpDataEdit(FitFile fit, SensorField field, Cleanup cleanup, RecordSelection.Range range)
+public class CleanUpDataEdit(FitFile fit, SensorField field, Cleanup cleanup, RecordSelection.Range? range)
     : IGalroVex
 {
     /// <summary>
@@ -80,6 +81,29 @@ public class CleanUpDataEdit(FitFile fit, SensorField field, Cleanup cleanup, Re
         // Whole cadence is written, so an existing fractional part is reset to zero.
         if (r.GetFractionalCadence() != null)
             r.SetFractionalCadence(0);
+    }
+
+    /// <summary>
+    /// Writes the computed changes into the records, then rebuilds the field's totals on every lap
+    /// and session holding a changed record.
+    /// </summary>
+    public FitFile Apply()
+    {
+        var changes = ComputeChanges();
+        var records = fit.Records;
+        foreach (var (i, value) in changes)
+            _accessor.Set(records[i], value);
+
+        foreach (var summary in fit.Laps.Cast<IDurationOfTime>().Concat(fit.Sessions))
+        {
+            var (start, end) = (summary.Start(), summary.End());
+            var inside = records.Where(r => r.IsBetween(start, end)).ToList();
+            if (inside.Count == 0 || !changes.Keys.Any(i => records[i].IsBetween(start, end)))
+                continue;
+            SummaryTotals.Copy((Mesg)summary, inside, ActivityBuilder.ReconstructLap(inside, start, end), _accessor.Totals.Contains);
+        }
+
+        return fit;
     }
 
     // Finds changes. Returns dictionary of index => sensor value

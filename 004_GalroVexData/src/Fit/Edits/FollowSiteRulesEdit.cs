@@ -1,5 +1,6 @@
 using GalroVex.Data.Fit.Validation;
-using GalroVex.Data.Fit.Validation.Validator;
+using static GalroVex.Data.Fit.Validation.Validator;
+using Dynastream.Fit;
 
 namespace GalroVex.Data.Fit.Edits
 {

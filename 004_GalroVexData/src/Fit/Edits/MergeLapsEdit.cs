@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using GalroVex.Adapters.Fit.Convert;
+using Dynastream.Fit;
 
 namespace GalroVex.Data.Fit.Edits
 {

@@ -1,4 +1,6 @@
+using Dynastream.Fit;
 using GalroVex.Model;
+using DateTime = System.DateTime;
 using GalroVex.Model.Extensions;
 
 namespace GalroVex.Data.Fit.Edits

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
-using GalroVex.Adapters.Fit.Convert;
+using Dynastream.Fit;
+using DateTime = System.DateTime;
 
 namespace GalroVex.Data.Fit.Edits
 {

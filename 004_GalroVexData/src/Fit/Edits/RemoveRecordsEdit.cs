@@ -88,7 +88,7 @@ public class RemoveRecordsEdit : IGalroVex
         // A pause marker or gap closing only makes sense with records on both sides of the cut.
         if (preRecord != null && postRecord != null) {
             switch (this.after) {
-                case AfterCut.StopStart:
+                case AfterCut.Pause:
                     EventMesg pause = CreateTimerEvent(preRecord.InstantOfTime(), EventType.StopAll);
                     fit.InsertAfter(preRecord, pause);
                     fit.InsertAfter(pause, CreateTimerEvent(postRecord.InstantOfTime(), EventType.Start));

@@ -157,7 +157,7 @@ namespace GalroVex.Data.Fit.Edits
         /// </summary>
         protected static bool IsPlausible(SportMesg sport)
             => (sport.GetSport() is not { } s || Enum.IsDefined(s)) &&
-               (sport.GetSubSport() is not { } b || Enum.IsDefined(b)) && !GetText(sport.GetField(SportMesg.FieldNum.Name)).Any(char.IsControl);
+               (sport.GetSubSport() is not { } b || Enum.IsDefined(b)) && !GetText(sport.GetField(SportMesg.FieldDefNum.Name)).Any(char.IsControl);
 
         /// <summary>
         /// Joins all byte values of the field, dropping zero padding.

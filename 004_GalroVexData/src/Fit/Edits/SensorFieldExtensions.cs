@@ -32,7 +32,7 @@ namespace GalroVex.Data.Fit.Edits
         /// Lists sensors with at least one positive reading, so all-zero fields are not offered for
         /// removal.
         /// </summary>
-        public static IReadOnlyList<SensorField> FindFieldsWithValues(FitFile fit)
+        public static IReadOnlyList<SensorField> FindFieldsWithValues(this FitFile fit)
             => Enum.GetValues<SensorField>().Where(f => fit.Records.Any(r =>
                 r.ReadValue(f) is > 0)).ToList();
     }

@@ -1,4 +1,5 @@
 using Dynastream.Fit;
+using DateTime = System.DateTime;
 using GalroVex.Data.Fit;
 using GalroVex.Model.Extensions;
 

@@ -1,8 +1,8 @@
 using System.Collections.Immutable;
 using System.Linq;
 using Dynastream.Fit;
+using DateTime = System.DateTime;
 using GalroVex.Adapters.Fit;
-using GalroVex.Adapters.Fit.FitMesgs;
 using GalroVex.Data.Fit.Edits;
 using GalroVex.Model.PoolSwims;
 using Units;

@@ -75,7 +75,7 @@ public static class PoolSwimWriter
             // are only rewritten when a part's bounds differ from the saved lap.
             var lapsInOrder = split.Select(p => FillLap(copy, new(target), target, p, swim.Pool,
                 (ushort)firstIndexes[lapIndex++], p.Start != old.Start || p.End != old.End)).ToList();
-            copy.ReplaceLaps(new(target), lapsInOrder);
+            copy.ReplaceLaps([target], lapsInOrder);
             laps.AddRange(lapsInOrder.Zip(split));
         }
 

@@ -140,8 +140,8 @@ internal static class FitSdkValidator
 
         // The raw value is narrowed to byte before becoming a File. A missing value stays null,
         // and it is formatted into the failure text.
-        var file = GetLong(mesg, (byte)FileIdMesg.FieldDefNum.Type) is { } raw ? (File?)(byte)raw : null;
-        return file == File.Activity
+        var file = GetLong(mesg, (byte)FileIdMesg.FieldDefNum.Type) is { } raw ? (Dynastream.Fit.File?)(byte)raw : null;
+        return file == Dynastream.Fit.File.Activity
             ? BuildRequired(name, SdkStatus.Passed)
             : BuildRequired(name, SdkStatus.Failed,
                 $"Expected Type: Activity, actual Type: {JavaText.FormatEnumName(file)}.");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GalroVex.Data.Fit.Edits;
 using Dynastream.Fit;
+using DateTime = System.DateTime;
 
 namespace GalroVex.Data.Fit.Validation;
 
@@ -64,7 +65,7 @@ public static class GalroVexValidator
         // Each computed change is one repaired spike or dropout, so the change count is the
         // finding count.
         int spikes = new CleanUpDataEdit(fit, field,
-            new Edits.Cleanup.RemoveSpikes(), recovery: null).ComputeChanges().Count;
+            new Edits.Cleanup.RemoveSpikes(), range: null).ComputeChanges().Count;
 
         string name = field.GetName().ToLowerInvariant();
         return spikes switch
@@ -102,7 +103,7 @@ public static class GalroVexValidator
             .Where(m => m.moving >= MinMissing)
             .Select(m => new ValidationFailure(
                 $"{field.GetName()} is missing for {FormatDuration(m.moving)} from {(m.run.start - start).Format()}. Select Show to review this section.",
-                Range: new TimeRange(m.run.start, m.run.end)))
+                TimeRange: new TimeRange(m.run.start, m.run.end)))
             .ToList();
 
         return failures.Count == 0 ? new GalroVexValidationResult.Passed() : new GalroVexValidationResult.Failed(failures);

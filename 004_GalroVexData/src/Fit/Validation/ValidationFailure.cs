@@ -10,4 +10,4 @@ namespace GalroVex.Data.Fit.Validation;
 /// <param name="TimeRange">
 ///     The time range this failure is about, when it is about one.
 /// </param>
-public sealed record ValidationFailure(string Sentence, string Detail, TimeRange? TimeRange = null);
+public sealed record ValidationFailure(string Sentence, string Detail = "", TimeRange? TimeRange = null);

@@ -42,7 +42,7 @@ public static class ValidationReport
     }
 
 
-    public static int CountFailures(IEnumerable<ValidationReportEntry> entries, ValidationRequirement requirement)
+    public static int CountFailures(this IEnumerable<ValidationReportEntry> entries, ValidationRequirement requirement)
     {
         return CountFailures(entries.Select(entry => entry.FindFailed()).OfType<FailedValidation>(), requirement);
     }

@@ -7,7 +7,7 @@ public sealed record ValidationReportEntry
     public Validator Validator { get; }
     public ValidationResult Result { get; }
     public FitSdkValidationResult? Sdk { get; }
-    public bool IsSiteTaggedFailure => Validator.RejectedBy != DeviceAuthenticity.None && Result is ValidationResult.Failed;
+    public bool IsSiteTaggedFailure => Validator.RejectedBy != UploadSite.None && Result is ValidationResult.Failed;
 
     public FailedValidation? FindFailed()
     {

@@ -16,7 +16,7 @@ public abstract record ValidationResult
         {
             (SdkStatus.Passed, _) => new Passed(),
             (SdkStatus.Skipped, _) => new Skipped(result.Description),
-            (SdkStatus.Failed, SdkLevel.Error) => new Failed(ValidationRequirement.Required, new[] { new ValidationFailure(sentence, result.Description) }),
+            (SdkStatus.Failed, SdkLevel.Required) => new Failed(ValidationRequirement.Required, new[] { new ValidationFailure(sentence, result.Description) }),
             _ => new Failed(ValidationRequirement.Optional, new[] { new ValidationFailure(sentence, result.Description) })
         };
     }

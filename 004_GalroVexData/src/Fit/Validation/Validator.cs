@@ -31,7 +31,7 @@ public abstract record Validator(string Name, ValidationFailureRemediation Remed
 			{
 				// Decode checks with a Garmin requirement also count as FIT SDK; other non-SDK
 				// checks are GalroVex only.
-				if (this is Decode { Requirement: ValidationRequirement.Garmin })
+				if (this is Decode { Requirement: ValidationRequirement.Required })
 				{
 					return ValidationTag.FitSdk | ValidationTag.GalroVex;
 				}
