@@ -1,6 +1,6 @@
-// Part of the GalroVex fork of the Garmin FIT SDK that this stand-in replaces: the program's
-// interfaces that the SDK copy's LapMesg and SessionMesg implement. They are declared here, in the
-// program's namespace, because 004 (which uses them) references this assembly, not the reverse.
+// The program's interfaces that the SDK copy's LapMesg and SessionMesg implement. They are declared
+// here, in the program's namespace, because 004 (which uses them) references this assembly, not the
+// reverse.
 using Dynastream.Fit;
 
 namespace GalroVex.Data.Fit
