@@ -1,6 +1,7 @@
 // Stands in for the Garmin FIT SDK (Dynastream.Fit): writes a FIT file (header, definition and
 // data messages, closing CRC).
 using System.IO;
+using System.Linq;
 
 namespace Dynastream.Fit
 {
@@ -24,16 +25,29 @@ namespace Dynastream.Fit
             definitions_[mesgDefinition.LocalMesgNum & 0x0F] = mesgDefinition;
         }
 
-        /// <summary>Writes the message with the definition last written for its local message number.</summary>
-        /// <exception cref="FitException">No definition of this message is in force for its local number.</exception>
+        /// <summary>
+        /// Writes the message with the definition last written for its local message number. When
+        /// that definition is missing or lacks room for one of the message's fields (a field set
+        /// after the message was read), a definition fitting the message is written first, as the
+        /// SDK does.
+        /// </summary>
         public void Write(Mesg mesg)
         {
             MesgDefinition? definition = definitions_[mesg.LocalNum & 0x0F];
-            if (definition == null || definition.GlobalMesgNum != mesg.Num)
+            if (definition == null || !Supports(definition, new MesgDefinition(mesg)))
             {
-                throw new FitException($"FIT encode error: no definition of message {mesg.Num} for local message number {mesg.LocalNum}");
+                definition = new MesgDefinition(mesg);
+                Write(definition);
             }
             mesg.Write(data_, definition);
+        }
+
+        private static bool Supports(MesgDefinition definition, MesgDefinition needed)
+        {
+            return definition.GlobalMesgNum == needed.GlobalMesgNum
+                && needed.GetFields().All(f => definition.GetFields().Any(d => d.Num == f.Num && d.Size >= f.Size))
+                && needed.DeveloperFieldDefinitions.All(f => definition.DeveloperFieldDefinitions.Any(d =>
+                    d.Num == f.Num && d.DeveloperDataIndex == f.DeveloperDataIndex && d.Size >= f.Size));
         }
 
         /// <summary>Writes the header with the data size, the data and the file CRC. The stream stays open.</summary>

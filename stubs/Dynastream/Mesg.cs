@@ -167,9 +167,26 @@ namespace Dynastream.Fit
             fields_.Remove(field);
         }
 
+        /// <summary>
+        /// Replaces the developer field with the same number and developer data index, or adds it
+        /// under the first free key (two developers may use the same field number).
+        /// </summary>
         public void SetDeveloperField(DeveloperField field)
         {
-            DeveloperFields[field.Num] = field;
+            foreach (var (key, existing) in DeveloperFields)
+            {
+                if (existing.Num == field.Num && existing.DeveloperDataIndex == field.DeveloperDataIndex)
+                {
+                    DeveloperFields[key] = field;
+                    return;
+                }
+            }
+            byte free = 0;
+            while (DeveloperFields.ContainsKey(free))
+            {
+                free++;
+            }
+            DeveloperFields[free] = field;
         }
 
         /// <summary>
