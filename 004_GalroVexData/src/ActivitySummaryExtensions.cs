@@ -13,7 +13,8 @@ public static class ActivitySummaryExtensions
     /// The read summary wins even when its own value is null, so the site's figure is used only
     /// when no file was read.
     /// </summary>
-    public static double? GetMeters(this Activity act) => act.GetReadSummary()?.Meters ?? act.Distance.Meters().NullIfNotPositive();
+    // An activity listed without a distance has an unknown one rather than a null dereference.
+    public static double? GetMeters(this Activity act) => act.GetReadSummary()?.Meters ?? act.Distance?.Meters().NullIfNotPositive();
     public static double? GetSeconds(this Activity act) => act.GetReadSummary()?.Seconds ?? ((double)act.Duration).NullIfNotPositive();
 
     // The local copy was opened, so its telemetry is the ground truth and the site's numbers are only a fallback.

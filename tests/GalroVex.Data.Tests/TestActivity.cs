@@ -82,6 +82,85 @@ internal static class TestActivity
         return fit;
     }
 
+    /// <summary>
+    /// A 25 m pool swim: one lap per array, each lap's lengths back to back from <see cref="Start"/>
+    /// (a length without strokes is a rest, the others freestyle), and a record every 10 s.
+    /// </summary>
+    public static FitFile BuildPoolSwim(params (int Seconds, int? Strokes)[][] laps)
+    {
+        var end = Start.AddSeconds(laps.SelectMany(l => l).Sum(l => l.Seconds));
+        var fit = new FitFile();
+        var fileId = new FileIdMesg();
+        fileId.SetType(Dynastream.Fit.File.Activity);
+        fileId.SetTimeCreated(new Dynastream.Fit.DateTime(Start));
+        fit.Add(fileId);
+        fit.Add(Timer(Start, EventType.Start));
+        for (var t = Start; t <= end; t = t.AddSeconds(10))
+        {
+            var record = new RecordMesg();
+            record.SetTimestamp(new Dynastream.Fit.DateTime(t));
+            record.SetHeartRate(HeartRate((int)(t - Start).TotalSeconds));
+            fit.Add(record);
+        }
+
+        var at = Start;
+        ushort lengths = 0;
+        for (var i = 0; i < laps.Length; i++)
+        {
+            var lap = new LapMesg();
+            lap.SetMessageIndex((ushort)i);
+            lap.SetStartTime(new Dynastream.Fit.DateTime(at));
+            lap.SetFirstLengthIndex(lengths);
+            lap.SetNumLengths((ushort)laps[i].Length);
+            foreach (var (seconds, strokes) in laps[i])
+            {
+                var length = new LengthMesg();
+                length.SetMessageIndex(lengths++);
+                length.SetStartTime(new Dynastream.Fit.DateTime(at));
+                at = at.AddSeconds(seconds);
+                length.SetTimestamp(new Dynastream.Fit.DateTime(at));
+                length.SetTotalElapsedTime(seconds);
+                length.SetTotalTimerTime(seconds);
+                length.SetEvent(Event.Length);
+                length.SetEventType(EventType.Stop);
+                length.SetLengthType(strokes is null ? LengthType.Idle : LengthType.Active);
+                if (strokes is { } count)
+                {
+                    length.SetAvgSpeed(25f / seconds);
+                    length.SetFieldValue(LengthMesg.FieldDefNum.TotalStrokes, (ushort)count);
+                    length.SetFieldValue(LengthMesg.FieldDefNum.SwimStroke, (byte)SwimStroke.Freestyle);
+                }
+                fit.Add(length);
+            }
+
+            var elapsed = (float)(at - lap.GetStartTime()!.GetDateTime()).TotalSeconds;
+            lap.SetTimestamp(new Dynastream.Fit.DateTime(at));
+            lap.SetTotalElapsedTime(elapsed);
+            lap.SetTotalTimerTime(elapsed);
+            lap.SetTotalDistance(25f * laps[i].Count(l => l.Strokes is not null));
+            lap.SetSport(Sport.Swimming);
+            lap.SetSubSport(SubSport.LapSwimming);
+            fit.Add(lap);
+        }
+        fit.Add(Timer(end, EventType.StopAll));
+
+        var session = new SessionMesg();
+        session.SetMessageIndex(0);
+        session.SetStartTime(new Dynastream.Fit.DateTime(Start));
+        session.SetTimestamp(new Dynastream.Fit.DateTime(end));
+        session.SetTotalElapsedTime((float)(end - Start).TotalSeconds);
+        session.SetTotalTimerTime((float)(end - Start).TotalSeconds);
+        session.SetSport(Sport.Swimming);
+        session.SetSubSport(SubSport.LapSwimming);
+        session.SetTotalDistance(25f * laps.SelectMany(l => l).Count(l => l.Strokes is not null));
+        session.SetPoolLength(25);
+        session.SetPoolLengthUnit(DisplayMeasure.Metric);
+        session.SetFirstLapIndex(0);
+        session.SetNumLaps((ushort)laps.Length);
+        fit.Add(session);
+        return fit;
+    }
+
     private static EventMesg Timer(DateTime at, EventType type)
     {
         var e = new EventMesg();

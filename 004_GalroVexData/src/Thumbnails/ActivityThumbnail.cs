@@ -19,16 +19,16 @@ public sealed record ActivityThumbnail
 
     public Thumbnail.GpsTrack? GpsTrack { get; }
     public Thumbnail.HeartRate? HeartRate { get; }
-    public Thumbnail.LapTimes LapTimes { get; }
+    public Thumbnail.LapTimes? LapTimes { get; }
     public Thumbnail.PaceSpeed? PaceSpeed { get; }
-    public Thumbnail Fallback { get; }
+    public Thumbnail? Fallback { get; }
 
     private ActivityThumbnail(
         Thumbnail.GpsTrack? gpsTrack,
         Thumbnail.HeartRate? heartRate,
-        Thumbnail.LapTimes lapTimes,
+        Thumbnail.LapTimes? lapTimes,
         Thumbnail.PaceSpeed? paceSpeed,
-        Thumbnail fallback)
+        Thumbnail? fallback)
     {
         GpsTrack = gpsTrack;
         HeartRate = heartRate;

@@ -13,12 +13,14 @@ namespace GalroVex.Data.Thumbnails
 		/// Lap times are the default; the speed/pace chart is used only when the sport moves and
 		/// the sub-sport is not stationary.
 		/// </summary>
-		public static Thumbnail Choose(Sport sport, SubSport subSport, Thumbnail.PaceSpeed paceSpeed, Thumbnail.LapTimes lapTimes)
+		public static Thumbnail? Choose(Sport sport, SubSport subSport, Thumbnail.PaceSpeed? paceSpeed, Thumbnail.LapTimes? lapTimes)
 		{
 			if (!IsSpeedUseful(sport, subSport))
 				return lapTimes;
 
-			return paceSpeed;
+			// A moving activity without speeds (a TCX or GPX track) shows its lap times rather than
+			// nothing.
+			return (Thumbnail?)paceSpeed ?? lapTimes;
 		}
 
 		private static bool IsSpeedUseful(Sport sport, SubSport subSport)
