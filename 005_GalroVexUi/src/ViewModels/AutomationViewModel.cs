@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.IO;
@@ -11,14 +12,16 @@ using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using Avalonia.Threading;
 using GalroVex.Data;
+using GalroVex.Data.Automation;
 using GalroVex.Data.Fit;
+using GalroVex.Model;
 using GalroVex.Model.Extensions;
 using ReactiveUI;
-using ReactiveUI.Fody.Helpers;
+using ReactiveUI.SourceGenerators;
 
 namespace GalroVex.Ui.ViewModels;
 
-public class AutomationViewModel : ViewModelBase, IAutomationViewModel
+public partial class AutomationViewModel : ViewModelBase, IAutomationViewModel
 {
   /// <summary>
   /// Starter script shown in the editor. It can use only the names that WrapCode declares as
@@ -57,18 +60,21 @@ foreach (var r in records)
 Log($""Updated {records.Count} records"");
 ";
   [Reactive]
-  public string Code { get; set; }
+  public partial string Code { get; set; }
 
   [Reactive]
-  public string Output { get; set; }
+  public partial string Output { get; set; }
 
   public IFileService FileService { get; }
 
-  [Reactive]
-  public bool IsRunning { get; set; }
+  /// <summary>The file list whose selected loaded activity the script runs over.</summary>
+  public FileViewModel? FileList { get; }
 
   [Reactive]
-  public bool CanRun { get; set; }
+  public partial bool IsRunning { get; set; }
+
+  [Reactive]
+  public partial bool CanRun { get; set; }
 
   /// <summary>
   /// Holds the source for the run in progress. A new run cancels the previous one before replacing
@@ -76,19 +82,20 @@ Log($""Updated {records.Count} records"");
   /// </summary>
   private System.Threading.CancellationTokenSource? cts_ = null;
 
-  public AutomationViewModel(IFileService fileService)
+  public AutomationViewModel(IFileService fileService, FileViewModel? fileList = null)
   {
     Code = DefaultCode;
     Output = "";
     FileService = fileService;
+    FileList = fileList;
     UpdateCanRun();
     
     // Subscribe to file changes to update CanRun
-    if (fileService != null)
+    if (fileList != null)
     {
-      // MainFile can change after construction, for example after a save creates a new activity,
-      // so CanRun is recomputed on every change.
-      fileService.ObservableForProperty(x => x.MainFile)
+      // The selection and its loaded file change after construction, for example after a save
+      // loads a new version, so CanRun is recomputed on every change.
+      fileList.WhenAnyValue(x => x.SelectedFile, x => x.SelectedFile!.FitFile)
         .Subscribe(_ => UpdateCanRun());
     }
   }
@@ -96,12 +103,12 @@ Log($""Updated {records.Count} records"");
   private void UpdateCanRun()
   {
     // Running needs a loaded FIT file and no script already running.
-    CanRun = FileService?.MainFile?.FitFile != null && !IsRunning;
+    CanRun = FileList?.SelectedFile?.FitFile != null && !IsRunning;
   }
 
   public async Task HandleRunClicked()
   {
-    if (FileService?.MainFile?.FitFile == null)
+    if (FileList?.SelectedFile is not { FitFile: { } fit } file)
     {
       Output = "Error: No FIT file is loaded. Please load a FIT file first.";
       return;
@@ -124,18 +131,18 @@ Log($""Updated {records.Count} records"");
       {
         ct.ThrowIfCancellationRequested();
         // Compile and run the scripting code on background thread
-        var result = await CompileAndRun(Code, FileService.MainFile.FitFile, ct);
+        var result = await RunAutomation(Code, fit, ct);
         ct.ThrowIfCancellationRequested();
 
         // Output and saving touch bound properties, so they are marshalled back to the UI thread.
-        await Dispatcher.UIThread.InvokeAsync(() =>
+        await Dispatcher.UIThread.InvokeAsync(async () =>
         {
           Output = result.Output;
 
           // If successful and a FIT file was returned, update and save
           if (result.Success && result.ModifiedFitFile != null)
           {
-            SaveAndReload(result.ModifiedFitFile);
+            await SaveAndReload(file, result.ModifiedFitFile);
           }
         });
       }, ct);
@@ -165,76 +172,62 @@ Log($""Updated {records.Count} records"");
   }
 
   /// <summary>
-  /// Persists the script's copy. If the current activity is already an edited copy, it is
-  /// overwritten in place. Otherwise a new " - Edited ..." activity is created, so the source file
-  /// is never overwritten.
+  /// Persists the script's copy as a new version of the activity, which can be undone; the source
+  /// version is never overwritten.
   /// </summary>
-  private async void SaveAndReload(FitFile fitFile)
+  private async Task SaveAndReload(OpenFile mainFile, FitFile fitFile)
   {
-    var mainFile = FileService.MainFile;
-    if (mainFile?.Activity == null)
-    {
-      return;
-    }
-
     try
     {
-      // Sort messages and rebuild the message lists before backfilling events.
-      fitFile.Sessions.Sorted(MessageExtensions.SortByStartTime);
-      fitFile.Laps.Sorted(MessageExtensions.SortByStartTime);
-      fitFile.Records.Sorted(MessageExtensions.SortByTimestamp);
-
-      // The per-definition message table is replaced with the sorted lists. This happens before
-      // BackfillEvents and AddMissingMesgDefinitions so that both of them work from the sorted
-      // order.
-      fitFile.MessagesByDefinition[Dynastream.Fit.MesgNum.Record] = fitFile.Records.Cast<Dynastream.Fit.Mesg>().ToList();
-      fitFile.MessagesByDefinition[Dynastream.Fit.MesgNum.Lap] = fitFile.Laps.Cast<Dynastream.Fit.Mesg>().ToList();
-      fitFile.MessagesByDefinition[Dynastream.Fit.MesgNum.Session] = fitFile.Sessions.Cast<Dynastream.Fit.Mesg>().ToList();
-
-      fitFile.BackfillEvents();
-      fitFile.AddMissingMesgDefinitions();
-
-      // The name marker decides between overwriting and creating. A null name counts as not
-      // edited.
-      if (mainFile.Activity.Name?.Contains(" - Edited") ?? false)
-      {
-        // Update existing activity
-        mainFile.FitFile = fitFile;
-        mainFile.Commit(fitFile);
-        await FileService.UpdateAsync(mainFile.Activity);
-
-        // Reload the updated file (requires UI thread since MainFile is bound to UI)
-        await Dispatcher.UIThread.InvokeAsync(() =>
-        {
-          // Setting MainFile to null first forces a change notification, even though the same
-          // instance is assigned back.
-          FileService.MainFile = null;
-          FileService.MainFile = mainFile;
-        });
-
-        Output += "\n\nSuccess! File updated.";
-      }
-      else
-      {
-        // Create new activity
-        // Description may contain invalid file name characters
-        string safeDescription = DateTime.UtcNow.ToString("yyyy-MM-dd HHmmss");
-        var newFile = await FileService.CreateAsync(fitFile, $" - Edited {safeDescription}");
-
-        if (newFile != null)
-        {
-          Output += "\n\nSuccess! New activity created and loaded.";
-        }
-        else
-        {
-          Output += "\n\nWarning: File created but could not be loaded.";
-        }
-      }
+      await FileService.SaveVersionAsync(mainFile, fitFile, UndoableAction.Automation);
+      Output += "\n\nSuccess! New version saved and loaded.";
     }
     catch (Exception ex)
     {
       Output += $"\n\nError saving file: {ex.Message}";
     }
+  }
+
+  /// <summary>
+  /// Runs the script in the automation program built beside this one, as a child process: the
+  /// request goes to its standard input, the reply comes back on its standard output and the
+  /// script's console output on its standard error. Cancelling ends the process.
+  /// </summary>
+  private async Task<(bool Success, string Output, FitFile? ModifiedFitFile)> RunAutomation(string code, FitFile fit, CancellationToken ct)
+  {
+    var start = new ProcessStartInfo("dotnet", [Path.Combine(AppContext.BaseDirectory, "GalroVex.Automation.dll")])
+    {
+      RedirectStandardInput = true,
+      RedirectStandardOutput = true,
+      RedirectStandardError = true,
+    };
+    using var process = Process.Start(start)!;
+    using var kill = ct.Register(() => process.Kill(entireProcessTree: true));
+    var stderr = process.StandardError.ReadToEndAsync();
+    var stdout = new MemoryStream();
+    var copy = process.StandardOutput.BaseStream.CopyToAsync(stdout);
+    AutomationProtocol.WriteRequest(process.StandardInput.BaseStream, new AutomationRequest(code, fit.GetBytes()));
+    process.StandardInput.Close();
+    await Task.WhenAll(copy, stderr);
+    await process.WaitForExitAsync();
+    ct.ThrowIfCancellationRequested();
+
+    stdout.Position = 0;
+    var reply = AutomationProtocol.ReadReply(stdout);
+    var output = reply?.Output ?? process.ExitCode switch
+    {
+      2 => "Error: The automation program could not read the request.",
+      3 => "Error: The automation program could not read the activity.",
+      var exit => $"Error: The automation program ended with exit code {exit}.",
+    };
+    if ((await stderr).Length > 0)
+    {
+      output += $"\nConsole output:\n{await stderr}";
+    }
+
+    return reply is Succeeded s
+      ? (true, output, (await ActivityReader.ReadAsync(s.Fit, ct: ct)).Match(r => r.Fit, _ => null))
+      : (false, output, null);
   }
 
   private Task<(bool Success, string Output, FitFile? ModifiedFitFile)> CompileAndRun(string code, FitFile fit, CancellationToken ct = default)
@@ -426,7 +419,7 @@ namespace GalroVex.Automation
     // Explicitly add the required libraries
     AddAssembly(typeof(Dynastream.Fit.RecordMesg).Assembly);
     AddAssembly(typeof(FitFile).Assembly);
-    AddAssembly(typeof(GalroVex.Model.LocalActivity).Assembly);
+    AddAssembly(typeof(GalroVex.Model.Activity).Assembly);
 
     return references;
   }

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using ReactiveUI;
-using ReactiveUI.Fody.Helpers;
+using ReactiveUI.SourceGenerators;
 
 namespace GalroVex.Ui.ViewModels;
 
 /// <summary>
 /// Describes one column in a dynamically generated message grid.
 /// </summary>
-public class FieldColumnDefinition : ReactiveObject
+public partial class FieldColumnDefinition : ReactiveObject
 {
   public string Name { get; set; }
 
@@ -25,7 +25,7 @@ public class FieldColumnDefinition : ReactiveObject
   public HashSet<object> NamedValues { get; set; }
 
   [Reactive]
-  public bool IsVisible { get; set; }
+  public partial bool IsVisible { get; set; }
 
   public FieldColumnDefinition()
   {

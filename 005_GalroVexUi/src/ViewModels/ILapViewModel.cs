@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using GalroVex.Ui.Model;
 
 namespace GalroVex.Ui.ViewModels;
 
@@ -8,5 +7,5 @@ public interface ILapViewModel
     /// <summary>
     /// Get-only, so laps are changed in place and bound views keep the same collection.
     /// </summary>
-    ObservableCollection<Lap> Laps { get; }
+    ObservableCollection<LapViewModel> Laps { get; }
 }

@@ -11,7 +11,7 @@ using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Platform;
 using Avalonia.Styling;
-using Avalonia.Svg;
+using Avalonia.Svg.Skia;
 using Avalonia.Themes.Fluent;
 using GalroVex.Ui.Converters;
 
@@ -443,7 +443,7 @@ public partial class SettingsView : UserControl
         var panel = new StackPanel { Orientation = Orientation.Horizontal };
         // The Svg control resolves its relative Path against this base URI, so "/Assets/card.svg"
         // loads from the same assembly as Logo's bitmaps.
-        panel.Children.Add(new Svg(new Uri(AssetBase + "/"))
+        panel.Children.Add(new Avalonia.Svg.Skia.Svg(new Uri(AssetBase + "/"))
         {
             Path = svgPath,
             Width = 20,

@@ -1,0 +1,5 @@
+namespace GalroVex.Ui.ViewModels;
+
+public interface IAutomationViewModel
+{
+}

@@ -1,0 +1,42 @@
+using GalroVex.Data;
+using GalroVex.Model.Bus;
+using GalroVex.Model.Device;
+using GalroVex.Model.Storage;
+using GalroVex.Online;
+using GalroVex.Ui.Web;
+
+namespace GalroVex.Ui.ViewModels;
+
+public class MainWindowViewModel(IFileService files, IStorageAdapter storage) : ViewModelBase
+{
+    public string Title => "GalroVex";
+
+    public FileViewModel FileList { get; } = new(files, storage);
+
+    /// <summary>The program's bus: devices are reported on it.</summary>
+    public IBus Bus { get; } = new EventBus();
+
+    public NotifyViewModel Notify => field ??= new(files, FileList);
+
+    /// <summary>The device stand-in (stubs/Device): the folder GALROVEX_DEVICE_FOLDER names.</summary>
+    FolderDeviceAdapter Devices => field ??= new(Bus);
+
+    public DeviceFileImportViewModel DeviceImport => field ??= new(FileList, Notify.Notifier, Bus, Devices, () => Devices.Devices);
+
+    public LapListViewModel LapList => field ??= new(files, FileList);
+
+    public AutomationViewModel Automation => field ??= new(files, FileList);
+
+    public RecordViewModel Records => field ??= new(files, FileList);
+
+    /// <summary>Garmin Connect's stand-in (stubs/Online): the folder GALROVEX_GARMIN_FOLDER names.</summary>
+    GarminConnectClient Garmin => field ??= new();
+
+    /// <summary>The settings file sits in the user's data folder, the one FileService keeps activities in.</summary>
+    public SettingsViewModel Settings => field ??= new(files, FileList, new AccountService(), new PaymentService(), new LicenseServer(),
+        Garmin, new StravaClient(), new ProcessBrowser(),
+        Path.Combine(Environment.GetEnvironmentVariable(FileService.FolderVariable)
+            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalroVex"), "settings.json"));
+
+    public FileRemoteDeleteViewModel RemoteDelete => FileList.RemoteDelete ??= new(Garmin, files, m => FileList.Message = m);
+}

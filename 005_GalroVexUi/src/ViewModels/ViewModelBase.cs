@@ -1,0 +1,7 @@
+using ReactiveUI;
+
+namespace GalroVex.Ui.ViewModels;
+
+public class ViewModelBase : ReactiveObject
+{
+}

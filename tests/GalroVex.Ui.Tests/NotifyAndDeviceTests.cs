@@ -1,0 +1,97 @@
+using System.Reactive.Linq;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Presenters;
+using Avalonia.Headless;
+using Avalonia.Headless.XUnit;
+using Avalonia.Input;
+using Avalonia.VisualTree;
+using GalroVex.Data;
+using GalroVex.Data.Tests;
+using GalroVex.Model;
+using GalroVex.Model.Bus;
+using GalroVex.Model.Device;
+using GalroVex.Ui.ViewModels;
+using GalroVex.Ui.Views;
+
+namespace GalroVex.Ui.Tests;
+
+public class NotifyAndDeviceTests
+{
+    static Window Show(Control view)
+    {
+        var window = new Window { Width = 800, Height = 600, Content = view };
+        window.Show();
+        return window;
+    }
+
+    static void Click(Window window, Visual target)
+    {
+        var at = target.TranslatePoint(new Point(5, 5), window)!.Value;
+        window.MouseDown(at, MouseButton.Left);
+        window.MouseUp(at, MouseButton.Left);
+    }
+
+    /// <summary>The buttons a card shows, by their text.</summary>
+    static List<Button> Buttons(Window window, int card) =>
+        window.GetVisualDescendants().OfType<ContentPresenter>().Where(p => p.Content is NotifyViewModel.ButtonViewModel)
+            .ElementAt(card).GetVisualDescendants().OfType<Button>().Where(b => b.IsVisible).ToList();
+
+    [AvaloniaFact]
+    public async Task Confirmation_cards_await_continue_or_cancel_and_notes_are_dismissed()
+    {
+        var notify = new NotifyViewModel(new FileService(TestApp.Folder()), new FileViewModel(new FileService(TestApp.Folder()), new TestApp.Storage()));
+        var window = Show(new NotifyView { DataContext = notify });
+        var continued = notify.Notifier.ConfirmAsync("In use", "a.fit is in use");
+        var cancelled = notify.Notifier.ConfirmAsync("In use", "b.fit is in use");
+        notify.Notifier.Show(new Error.SiteRefusal.SignedOut(OnlineSite.Garmin));
+        window.UpdateLayout();
+
+        Assert.Equal(["Continue", "Cancel"], Buttons(window, 0).Select(b => b.Content as string));
+        Assert.Equal(["Dismiss"], Buttons(window, 2).Select(b => b.Content as string));
+        Assert.Contains(window.GetVisualDescendants().OfType<TextBlock>(), t => t.Text == "Garmin signed GalroVex out. Sign in again in Settings.");
+        Click(window, Buttons(window, 0)[0]);
+        window.UpdateLayout();
+        Click(window, Buttons(window, 0)[1]);
+        window.UpdateLayout();
+        Click(window, Buttons(window, 0)[0]);
+
+        Assert.True(await continued);
+        Assert.False(await cancelled);
+        Assert.Empty(notify.Notifier.Buttons);
+    }
+
+    [AvaloniaFact]
+    public async Task Selected_device_file_is_imported_and_a_failed_import_is_a_card()
+    {
+        var device = TestApp.Folder();
+        File.WriteAllBytes(Path.Combine(device, "a.fit"), TestActivity.BuildFit().GetBytes());
+        File.WriteAllBytes(Path.Combine(device, "b.fit"), [1, 2, 3]);
+        var files = new FileService(TestApp.Folder());
+        var fileList = new FileViewModel(files, new TestApp.Storage());
+        var notify = new NotifyViewModel(files, fileList);
+        var bus = new EventBus();
+        var adapter = new FolderDeviceAdapter(bus, device);
+        var import = new DeviceFileImportViewModel(fileList, notify.Notifier, bus, adapter, () => adapter.Devices);
+        var window = Show(new DeviceFileImportView { DataContext = import });
+        var importButton = window.GetVisualDescendants().OfType<Button>().First(b => b.Content as string == "Import Selected");
+
+        await import.SearchForFiles.Execute();
+        window.UpdateLayout();
+        Assert.True(import.IsVisible);
+        Assert.Equal(["a.fit", "b.fit"], import.Files.Select(f => f.Name));
+        Assert.False(importButton.IsEnabled);
+        Click(window, window.GetVisualDescendants().OfType<ListBoxItem>().First());
+        Assert.True(importButton.IsEnabled);
+        await import.ImportFiles.Execute();
+
+        Assert.Equal("a", Assert.Single(fileList.Files).Activity.Name);
+        Assert.Equal(["b.fit"], import.Files.Select(f => f.Name));
+        Assert.Empty(notify.Notifier.Buttons);
+
+        import.SelectedFiles.Add(import.Files[0]);
+        await import.ImportFiles.Execute();
+        Assert.Single(fileList.Files);
+        Assert.Equal("Failed", Assert.Single(notify.Notifier.Buttons).Title);
+    }
+}
