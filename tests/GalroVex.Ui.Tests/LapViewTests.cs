@@ -80,9 +80,10 @@ public class LapViewTests
     }
 
     [AvaloniaTheory]
-    [InlineData(0, "fast")]
-    [InlineData(1, "far")]
-    public async Task Unparsable_entry_is_refused_with_a_message(int row, string text)
+    [InlineData(0, "fast", "'fast' is not a number")]
+    [InlineData(0, "5 km", "Cannot convert Kilometer")]
+    [InlineData(1, "far", "'far' is not a number")]
+    public async Task Unparsable_entry_is_refused_with_a_message(int row, string text, string message)
     {
         var (file, laps, window) = await Open();
         var (speed, distance, version) = (laps.Laps[0].Speed, laps.Laps[0].Distance, file.Activity.Version);
@@ -92,7 +93,7 @@ public class LapViewTests
         await laps.HandleSetLapDistancesClicked();
 
         Assert.True(box.IsVisible);
-        Assert.Contains(text, Assert.IsType<FormatException>(Assert.Single(DataValidationErrors.GetErrors(box)!)).Message);
+        Assert.Contains(message, Assert.IsType<string>(Assert.Single(DataValidationErrors.GetErrors(box)!)));
         Assert.Same(speed, laps.Laps[0].Speed);
         Assert.Same(distance, laps.Laps[0].Distance);
         Assert.Same(version, file.Activity.Version);

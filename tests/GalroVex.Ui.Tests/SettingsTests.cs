@@ -16,7 +16,7 @@ public class SettingsTests
     const string User = "rider@example.com";
 
     sealed record Setup(SettingsViewModel Settings, FileViewModel FileList, FileService Files, PaymentService Payments,
-        GarminConnectClient Garmin, string Path);
+        GarminConnectClient Garmin, Notifier Notifier, string Path);
 
     /// <summary>Joined as MainWindowViewModel joins them, with Garmin Connect listing the given folder.</summary>
     static Setup Open(string? garminFolder = null, string? settingsPath = null)
@@ -26,9 +26,10 @@ public class SettingsTests
         var payments = new PaymentService();
         var garmin = new GarminConnectClient(garminFolder ?? TestApp.Folder());
         var path = settingsPath ?? Path.Combine(TestApp.Folder(), "settings.json");
-        fileList.RemoteDelete = new FileRemoteDeleteViewModel(garmin, files, m => fileList.Message = m);
-        return new(new SettingsViewModel(files, fileList, new AccountService(), payments, new LicenseServer(), garmin,
-            new StravaClient(), new NullBrowser(), path), fileList, files, payments, garmin, path);
+        var notifier = new Notifier();
+        fileList.RemoteDelete = new FileRemoteDeleteViewModel(garmin, files, notifier);
+        return new(new SettingsViewModel(files, fileList, notifier, new AccountService(), payments, new LicenseServer(), garmin,
+            new StravaClient(), new NullBrowser(), path), fileList, files, payments, garmin, notifier, path);
     }
 
     /// <summary>A Garmin Connect folder holding activity 1001.</summary>
@@ -113,6 +114,8 @@ public class SettingsTests
         await s.Files.CreateAsync(gone);
         s.Payments.MarkPaid(User);
         await SignIn(s.Settings);
+        await s.Settings.HandleFullSyncClicked();
+        Assert.Equal(new Error.SiteRefusal.SignedOut(OnlineSite.Garmin).UserMessage, Assert.Single(s.Notifier.Buttons).Message);
         await SignInToGarmin(s.Settings);
 
         await s.Settings.HandleFullSyncClicked();
@@ -151,12 +154,12 @@ public class SettingsTests
         s.FileList.HandleDeleteClicked(ride);
         await remote.HandleConfirmDeleteClicked();
         Assert.True(await s.Garmin.IsDeletedAsync(1001));
-        Assert.Equal("ride: deleted on Garmin Connect", s.FileList.Message);
+        Assert.Equal("ride: deleted on Garmin Connect", s.Notifier.Buttons.Last().Message);
         Assert.Null((await s.Files.ReadAsync(ride.Activity.Id!)).FindLink(OnlineSite.Garmin));
         Assert.True(s.FileList.FileDelete.IsVisible);
 
         s.FileList.HandleDeleteClicked(await Linked("copy"));
         await remote.HandleConfirmDeleteClicked();
-        Assert.Equal("copy: already deleted on Garmin Connect", s.FileList.Message);
+        Assert.Equal("copy: already deleted on Garmin Connect", s.Notifier.Buttons.Last().Message);
     }
 }

@@ -2,12 +2,13 @@ using System.Globalization;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
 using GalroVex.Model.Workouts;
+using Units;
 
 namespace GalroVex.Ui.Converters;
 
 /// <summary>
 /// Shows a distance and reads an edited text back. Text that is no distance is refused with
-/// the parser's message.
+/// the message of its parsing.
 /// </summary>
 public class DistanceToStringValueConverter : IValueConverter
 {
@@ -18,11 +19,14 @@ public class DistanceToStringValueConverter : IValueConverter
     {
         try
         {
-            return new Distance(value as string ?? "");
+            var distance = new Distance(value as string ?? "");
+            // A speed or an angle is no distance: converting it throws.
+            distance.Meters();
+            return distance;
         }
-        catch (FormatException e)
+        catch (Exception e) when (e is FormatException or ArgumentException)
         {
-            return new BindingNotification(e, BindingErrorType.DataValidationError);
+            return new BindingNotification(new DataValidationException(e.Message), BindingErrorType.DataValidationError);
         }
     }
 }

@@ -2,12 +2,13 @@ using System.Globalization;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
 using GalroVex.Model.Workouts;
+using Units;
 
 namespace GalroVex.Ui.Converters;
 
 /// <summary>
 /// Shows a speed, in full precision when the parameter is true (the text to edit), and reads an
-/// edited text back. Text that is no speed is refused with the parser's message.
+/// edited text back. Text that is no speed is refused with the message of its parsing.
 /// </summary>
 public class SpeedToStringValueConverter : IValueConverter
 {
@@ -18,11 +19,14 @@ public class SpeedToStringValueConverter : IValueConverter
     {
         try
         {
-            return new Speed(value as string ?? "");
+            var speed = new Speed(value as string ?? "");
+            // A length or an angle is no speed: converting it throws.
+            speed.Convert(Unit.MetersPerSecond);
+            return speed;
         }
-        catch (FormatException e)
+        catch (Exception e) when (e is FormatException or ArgumentException)
         {
-            return new BindingNotification(e, BindingErrorType.DataValidationError);
+            return new BindingNotification(new DataValidationException(e.Message), BindingErrorType.DataValidationError);
         }
     }
 }

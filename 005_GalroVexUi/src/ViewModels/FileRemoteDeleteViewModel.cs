@@ -10,7 +10,7 @@ namespace GalroVex.Ui.ViewModels;
 /// Asks before the Garmin Connect copies of the given activities are deleted, and reports what the
 /// site did with each.
 /// </summary>
-public partial class FileRemoteDeleteViewModel(IGarminWriter garmin, IFileService files, Action<string> report) : ViewModelBase
+public partial class FileRemoteDeleteViewModel(IGarminWriter garmin, IFileService files, Notifier notifier) : ViewModelBase
 {
     Action? _then;
 
@@ -51,7 +51,7 @@ public partial class FileRemoteDeleteViewModel(IGarminWriter garmin, IFileServic
                 _ => $"{act.Name}: could not be deleted on {OnlineSite.Garmin.DisplayName}",
             });
         }
-        report(string.Join("; ", results));
+        notifier.Show(OnlineSite.Garmin.DisplayName, string.Join(Environment.NewLine, results));
         Close();
     }
 

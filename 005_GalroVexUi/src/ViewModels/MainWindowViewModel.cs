@@ -33,10 +33,10 @@ public class MainWindowViewModel(IFileService files, IStorageAdapter storage) : 
     GarminConnectClient Garmin => field ??= new();
 
     /// <summary>The settings file sits in the user's data folder, the one FileService keeps activities in.</summary>
-    public SettingsViewModel Settings => field ??= new(files, FileList, new AccountService(), new PaymentService(), new LicenseServer(),
+    public SettingsViewModel Settings => field ??= new(files, FileList, Notify.Notifier, new AccountService(), new PaymentService(), new LicenseServer(),
         Garmin, new StravaClient(), new ProcessBrowser(),
         Path.Combine(Environment.GetEnvironmentVariable(FileService.FolderVariable)
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalroVex"), "settings.json"));
 
-    public FileRemoteDeleteViewModel RemoteDelete => FileList.RemoteDelete ??= new(Garmin, files, m => FileList.Message = m);
+    public FileRemoteDeleteViewModel RemoteDelete => FileList.RemoteDelete ??= new(Garmin, files, Notify.Notifier);
 }

@@ -139,6 +139,7 @@ public partial class RecordViewModel : ViewModelBase, IRecordViewModel
         }
         if (wrapper.SetFieldValue(name, text, PrettifyFields))
         {
+            _fileList.Message = null;
             SetDirty(true);
         }
         else

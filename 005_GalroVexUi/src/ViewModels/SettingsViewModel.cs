@@ -60,6 +60,7 @@ public partial class SettingsViewModel : ViewModelBase
 
     readonly IFileService _files;
     readonly FileViewModel _fileList;
+    readonly Notifier _notifier;
     readonly AccountService _account;
     readonly PaymentService _payments;
     readonly LicenseServer _licenses;
@@ -67,11 +68,12 @@ public partial class SettingsViewModel : ViewModelBase
     readonly string _path;
     readonly AppSettings _settings;
 
-    public SettingsViewModel(IFileService files, FileViewModel fileList, AccountService account, PaymentService payments,
+    public SettingsViewModel(IFileService files, FileViewModel fileList, Notifier notifier, AccountService account, PaymentService payments,
         LicenseServer licenses, IGarminConnectClient garmin, StravaClient strava, IBrowser browser, string path)
     {
         _files = files;
         _fileList = fileList;
+        _notifier = notifier;
         _account = account;
         _payments = payments;
         _licenses = licenses;
@@ -245,7 +247,7 @@ public partial class SettingsViewModel : ViewModelBase
         {
             if (!(await GarminUser.LoadActivities(SyncPageSize, start, after, before)).TryGetValue(out var page, out var refusal))
             {
-                _fileList.Message = refusal.UserMessage;
+                _notifier.Show(refusal);
                 return;
             }
             listed.AddRange(page);
@@ -259,7 +261,7 @@ public partial class SettingsViewModel : ViewModelBase
                 continue;
             if (!(await GarminUser.DownloadActivityFile(online.ActivityId, ActivityFileType.Fit)).TryGetValue(out var bytes, out var refusal))
             {
-                _fileList.Message = refusal.UserMessage;
+                _notifier.Show(refusal);
                 continue;
             }
 
