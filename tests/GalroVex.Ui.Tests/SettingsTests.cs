@@ -28,7 +28,7 @@ public class SettingsTests
         var path = settingsPath ?? Path.Combine(TestApp.Folder(), "settings.json");
         var notifier = new Notifier();
         fileList.RemoteDelete = new FileRemoteDeleteViewModel(garmin, files, notifier);
-        return new(new SettingsViewModel(files, fileList, notifier, new AccountService(), payments, new LicenseServer(), garmin,
+        return new(new SettingsViewModel(files, fileList, notifier, new AccountService(), payments, garmin,
             new StravaClient(), new NullBrowser(), path), fileList, files, payments, garmin, notifier, path);
     }
 
@@ -74,8 +74,7 @@ public class SettingsTests
         Button(view, "Verify").Command!.Execute(null);
         await TestApp.Until(() => s.Settings.Session.IsEmailVerified);
 
-        // Unpaid, with the licence refused: the evaluation state, and no sync.
-        Assert.Null(s.Settings.Session.License);
+        // Unpaid: the evaluation state, and no sync.
         Assert.False(s.Settings.Session.IsActive);
         Assert.Contains(view.GetLogicalDescendants().OfType<TextBlock>(), t => t.Text == "Evaluation" && t.IsEffectivelyVisible);
         Assert.False(Button(view, "Sync Now").IsEffectivelyVisible);

@@ -33,7 +33,7 @@ public class MainWindowViewModel(IFileService files, IStorageAdapter storage) : 
     GarminConnectClient Garmin => field ??= new();
 
     /// <summary>The settings file sits in the user's data folder, the one FileService keeps activities in.</summary>
-    public SettingsViewModel Settings => field ??= new(files, FileList, Notify.Notifier, new AccountService(), new PaymentService(), new LicenseServer(),
+    public SettingsViewModel Settings => field ??= new(files, FileList, Notify.Notifier, new AccountService(), new PaymentService(),
         Garmin, new StravaClient(), new ProcessBrowser(),
         Path.Combine(Environment.GetEnvironmentVariable(FileService.FolderVariable)
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalroVex"), "settings.json"));

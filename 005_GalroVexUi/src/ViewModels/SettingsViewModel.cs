@@ -29,10 +29,6 @@ public partial class Session : ViewModelBase
     [Reactive]
     public partial bool IsActive { get; set; }
 
-    /// <summary>Null while the licence server gives none.</summary>
-    [Reactive]
-    public partial License? License { get; set; }
-
     [Reactive]
     public partial DateTime? LastSync { get; set; }
 
@@ -63,20 +59,18 @@ public partial class SettingsViewModel : ViewModelBase
     readonly Notifier _notifier;
     readonly AccountService _account;
     readonly PaymentService _payments;
-    readonly LicenseServer _licenses;
     readonly IBrowser _browser;
     readonly string _path;
     readonly AppSettings _settings;
 
     public SettingsViewModel(IFileService files, FileViewModel fileList, Notifier notifier, AccountService account, PaymentService payments,
-        LicenseServer licenses, IGarminConnectClient garmin, StravaClient strava, IBrowser browser, string path)
+        IGarminConnectClient garmin, StravaClient strava, IBrowser browser, string path)
     {
         _files = files;
         _fileList = fileList;
         _notifier = notifier;
         _account = account;
         _payments = payments;
-        _licenses = licenses;
         _browser = browser;
         _path = path;
         _settings = File.Exists(path) ? JsonSerializer.Deserialize<AppSettings>(File.ReadAllText(path))! : new AppSettings();
@@ -223,11 +217,10 @@ public partial class SettingsViewModel : ViewModelBase
         Save();
     }
 
-    /// <summary>Paid accounts are active; the licence server is asked for the account's licence.</summary>
+    /// <summary>Paid accounts are active.</summary>
     async Task CheckPaymentAsync()
     {
         Session.IsActive = Session.IsEmailVerified && await _payments.IsPaidAsync(Session.Username!);
-        Session.License = Session.IsEmailVerified ? await _licenses.RequestAsync(Session.Username!) : null;
     }
 
     /// <summary>
