@@ -54,6 +54,7 @@ public class AutomationProgramTests
 
     [Theory]
     [InlineData("Log($\"{records.Count} records, {laps.Count} lap\");", typeof(Unchanged), "60 records, 1 lap")]
+    [InlineData("Log(new Distance(1.5, Unit.Kilometer).Meters().ToString());", typeof(Unchanged), "1500")]
     [InlineData("Log(\"fine\");\nint speed = \"fast\";", typeof(CompileFailed), "Line 2:")]
     [InlineData("throw new InvalidOperationException(\"no GPS here\");", typeof(RunFailed), "Inner exception: no GPS here")]
     public async Task A_script_that_changes_nothing_fails_to_compile_or_throws_says_so(string code, Type kind, string output)

@@ -217,6 +217,8 @@ public static class ScriptRunner
     AddAssembly(typeof(global::Dynastream.Fit.RecordMesg).Assembly);
     AddAssembly(typeof(global::GalroVex.Data.Fit.FitFile).Assembly);
     AddAssembly(typeof(global::GalroVex.Model.Activity).Assembly);
+    // The model's types derive from ReactiveObject, so calls on them need its assembly too.
+    AddAssembly(typeof(global::ReactiveUI.ReactiveObject).Assembly);
     AddAssembly(typeof(global::GalroVex.Model.Workouts.Speed).Assembly);
     AddAssembly(typeof(global::Units.Unit).Assembly);
 
