@@ -1,4 +1,5 @@
 using System.IO.Compression;
+using System.Reflection;
 using System.Text;
 using Avalonia;
 using Avalonia.Controls;
@@ -6,9 +7,11 @@ using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
 using Avalonia.Input.Raw;
+using Avalonia.Platform.Storage;
 using Avalonia.VisualTree;
 using GalroVex.Data;
 using GalroVex.Model;
+using GalroVex.Ui.Storage;
 using GalroVex.Ui.ViewModels;
 using GalroVex.Ui.Views;
 
@@ -120,5 +123,49 @@ public class MainWindowTests
         Assert.Empty(fileList.Files);
         Assert.Contains(message, fileList.Message);
         Assert.Contains(window.GetVisualDescendants().OfType<TextBlock>(), t => t.Text == fileList.Message && t.IsEffectivelyVisible);
+    }
+
+    /// <summary>
+    /// A save picker as the platforms' are: the user types the name without an extension, the
+    /// default extension is added where one is set, and the user chooses the type.
+    /// </summary>
+    public class SavePicker : DispatchProxy
+    {
+        public string Typed = "", Chosen = "", Saved = "";
+        public IStorageProvider Files = null!;
+
+        protected override object? Invoke(MethodInfo? method, object?[]? args)
+        {
+            var options = (FilePickerSaveOptions)args![0]!;
+            Saved = Typed + (options.DefaultExtension is { } extension ? "." + extension : "");
+            File.WriteAllBytes(Saved, []);
+            return Pick();
+
+            async Task<SaveFilePickerResult> Pick() => new()
+            {
+                File = await Files.TryGetFileFromPathAsync(new Uri(Saved)),
+                SelectedFileType = options.FileTypeChoices!.Single(t => t.Name == Chosen),
+            };
+        }
+    }
+
+    [AvaloniaFact]
+    public async Task Export_writes_the_chosen_type_when_the_name_has_no_extension()
+    {
+        var folder = TestApp.Folder();
+        var (fit, _) = await ActivityReader.ConvertToFitAsync(TestApp.Gpx());
+        await new FileService(folder).CreateAsync(new Activity { Name = "ride", Version = new FileVersion("ride.fit", fit) });
+        var picker = DispatchProxy.Create<IStorageProvider, SavePicker>() as SavePicker;
+        picker!.Typed = Path.Combine(TestApp.Folder(), "ride");
+        picker.Chosen = FileFormat.Tcx.Name;
+        picker.Files = new Window().StorageProvider;
+        // The headless platform has no pickers: the window is given this one.
+        var window = new MainWindow();
+        typeof(TopLevel).GetField("_storageProvider", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(window, picker);
+        var main = new MainWindowViewModel(new FileService(folder), new AvaloniaStorageAdapter(window));
+
+        await main.FileList.HandleExportClicked(main.FileList.Files.Single());
+
+        Assert.Equal(FileFormat.Tcx, FileFormat.Detect(File.ReadAllBytes(picker.Saved)));
     }
 }

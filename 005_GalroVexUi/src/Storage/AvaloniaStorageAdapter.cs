@@ -38,7 +38,6 @@ public class AvaloniaStorageAdapter(TopLevel topLevel) : IStorageAdapter
         {
             Title = "Export",
             SuggestedFileName = name + preferred.Extension,
-            DefaultExtension = preferred.Key,
             FileTypeChoices = [.. types.Keys],
             SuggestedFileType = types.Keys.FirstOrDefault(t => types[t] == preferred),
         });
