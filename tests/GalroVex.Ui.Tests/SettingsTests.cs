@@ -161,4 +161,30 @@ public class SettingsTests
         await remote.HandleConfirmDeleteClicked();
         Assert.Equal("copy: already deleted on Garmin Connect", s.Notifier.Buttons.Last().Message);
     }
+
+    [AvaloniaFact]
+    public async Task Remote_delete_after_a_restart_signs_in_with_the_saved_garmin_session()
+    {
+        var folder = TestApp.Folder();
+        // The settings file sits in the data folder.
+        Environment.SetEnvironmentVariable(FileService.FolderVariable, folder);
+        try
+        {
+            await SignInToGarmin(new MainWindowViewModel(new FileService(folder), new TestApp.Storage()).Settings);
+            var act = new Activity { Name = "ride" };
+            act.Link(OnlineSite.Garmin, 1001);
+            await new FileService(folder).CreateAsync(act);
+
+            var main = new MainWindowViewModel(new FileService(folder), new TestApp.Storage());
+            new MainWindow { DataContext = main }.Show();
+            main.FileList.HandleDeleteClicked(main.FileList.Files.Single());
+            await main.RemoteDelete.HandleConfirmDeleteClicked();
+
+            Assert.Equal("ride: already deleted on Garmin Connect", main.Notify.Notifier.Buttons.Last().Message);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable(FileService.FolderVariable, null);
+        }
+    }
 }

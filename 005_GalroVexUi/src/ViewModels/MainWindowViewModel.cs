@@ -38,5 +38,9 @@ public class MainWindowViewModel(IFileService files, IStorageAdapter storage) : 
         Path.Combine(Environment.GetEnvironmentVariable(FileService.FolderVariable)
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalroVex"), "settings.json"));
 
-    public FileRemoteDeleteViewModel RemoteDelete => FileList.RemoteDelete ??= new(Garmin, files, Notify.Notifier);
+    /// <summary>
+    /// Bound at the start, so the settings are read then: the saved Garmin session is signed in
+    /// again before the first remote delete.
+    /// </summary>
+    public FileRemoteDeleteViewModel RemoteDelete => FileList.RemoteDelete ??= new(Settings.GarminUser, files, Notify.Notifier);
 }
