@@ -1,7 +1,6 @@
 // Stands in for Strava's web sign-in (user name and password, answered with a session cookie),
-// which is not part of this program. It signs in with what it is given, going through the site's
-// steps (login page, credentials, session) and reporting its progress; the cookie is kept in
-// memory.
+// which is not part of this program. It signs in with what it is given and sets its progress to
+// 100 once signed in; the cookie is kept in memory.
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
@@ -31,21 +30,14 @@ public partial class StravaClient : ReactiveObject
     [Reactive]
     public partial double LoginProgress { get; set; }
 
-    public async Task<bool> LoginAsync(StravaConfig config)
+    public Task<bool> LoginAsync(StravaConfig config)
     {
-        string[] steps = ["login page", "credentials", "session"];
-        for (var i = 0; i < steps.Length; i++)
-        {
-            LoginProgress = 100.0 * i / steps.Length;
-            await Task.Yield();
-        }
-
         var token = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(config.Username + "\n" + config.Password)));
         var cookies = new CookieContainer();
         cookies.Add(new System.Net.Cookie(SessionCookie, token, "/", ".strava.com"));
         Cookies = cookies;
         LoginProgress = 100;
-        return true;
+        return Task.FromResult(true);
     }
 
     public void Logout()
