@@ -21,7 +21,6 @@ namespace GalroVex.Data.Fit
         void SetTotalTimerTime(float? value);
         Sport? GetSport();
         void SetSport(Sport? value);
-        SubSport? GetSubSport();
         void SetSubSport(SubSport? value);
     }
 }
