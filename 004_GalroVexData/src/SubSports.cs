@@ -41,8 +41,8 @@ public static class SubSports {
     }
 
     /// <summary>
-    /// Keys are in mixed case while the sport keys are upper case. Any match on these relies on how
-    /// FitProfile.ParseSiteType compares case.
+    /// Keys are upper case, like the sport keys: FitProfile.ParseSiteType matches them against the
+    /// upper-cased type.
     /// </summary>
     private static readonly (string Key, SubSport Value)[] SiteParts = [
         ("ENDURO", SubSport.Mountain),
