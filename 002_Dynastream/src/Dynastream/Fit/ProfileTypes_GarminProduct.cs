@@ -1,3 +1,4 @@
+// Generated from the FIT profile facts in shared/fit-profile/types.tsv (garmin_product).
 using System;
 using System.Collections.Generic;
 
