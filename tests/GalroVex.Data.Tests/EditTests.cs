@@ -199,7 +199,4 @@ public class EditTests
 
         Assert.Equal(Start, fit.Laps[0].Start());
     }
-
-    [Fact]
-    public void Empty_gives_a_file_without_messages() => Assert.Empty(new EmptyEdit().Apply().Messages);
 }

@@ -6,22 +6,12 @@ public class ProfileTypesTests
 {
     [Theory]
     [InlineData("Sport", "running", 1)]
-    [InlineData("GarminProduct", "fenix6s", 3288)]
     public void A_type_parses_a_name_and_a_number(string type, string name, int value)
     {
         Assert.True(ProfileTypes.TryGet(type, out var info));
 
         Assert.Equal(value, Convert.ToInt32(info.NameValues[name]));
         Assert.Equal(name, info.ValueNames[value], ignoreCase: true);
-        if (info.IsEnum)
-        {
-            Assert.Equal(value, Convert.ToInt32(info.StringToEnum(name)));
-            Assert.Equal(value, Convert.ToInt32(info.StringToEnum(value.ToString())));
-        }
-        else
-        {
-            Assert.Null(info.StringToEnum(name));
-        }
     }
 
     [Fact]

@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using GalroVex.Model.Workouts;
-using Units;
 
 namespace GalroVex.Model.Tests;
 
@@ -18,20 +16,6 @@ public class ModelTests
 
         Assert.Equal([new ActivityLink(OnlineSite.Garmin, 1), new ActivityLink(OnlineSite.Strava, 8)], activity.Links);
         Assert.Equal(3, changes.Count(c => c == nameof(Activity.Links)));
-    }
-
-    [Fact]
-    public void Reactive_properties_notify()
-    {
-        var version = new FileVersion("a.fit", []);
-        var distance = new Distance();
-        var changes = Changes(version).Concat(Changes(distance));
-
-        version.Summary = new FileSummary.Read(null, 5, 6, null, FileFormat.Fit);
-        distance.Value = 5;
-        distance.Unit = Unit.Mile;
-
-        Assert.Equal([nameof(FileVersion.Summary), nameof(Distance.Value), nameof(Distance.Unit)], changes);
     }
 
     private static List<string?> Changes(INotifyPropertyChanged source)

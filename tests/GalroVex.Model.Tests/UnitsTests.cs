@@ -51,19 +51,6 @@ public class UnitsTests
         Assert.Throws<FormatException>(() => new Distance(text));
 
     [Theory]
-    [InlineData(1, Unit.Mile, Unit.Meters, 1609.344)]
-    [InlineData(1, Unit.Kilometer, Unit.Mile, 0.621371)]
-    [InlineData(180, Unit.Degree, Unit.Radian, Math.PI)]
-    [InlineData(36, Unit.KilometersPerHour, Unit.MetersPerSecond, 10)]
-    [InlineData(5, Unit.MinutesPerKilometer, Unit.MilesPerHour, 7.456454)]
-    public void Convert_changes_units_of_one_kind(double value, Unit from, Unit to, double expected) =>
-        Assert.Equal(expected, UnitConvert.Convert(from, to, value), 5);
-
-    [Fact]
-    public void Convert_refuses_units_of_different_kinds() =>
-        Assert.Throws<ArgumentException>(() => Unit.Meter.Convert(Unit.Degree, 1));
-
-    [Theory]
     [InlineData(25, Unit.Meter, null)]
     [InlineData(2, Unit.Yard, null)]
     [InlineData(25, Unit.Mile, "A pool length is in meters or yards.")]

@@ -9,7 +9,6 @@ using GalroVex.Data;
 using GalroVex.Data.Tests;
 using GalroVex.Model;
 using Activity = GalroVex.Model.Activity;
-using GalroVex.Ui.Converters;
 using GalroVex.Ui.ViewModels;
 using GalroVex.Ui.Views;
 
@@ -43,12 +42,18 @@ public class RecordViewTests
     static string[] Columns(RecordViewModel records, string tab) =>
         records.DataGrids.Single(g => g.Name == tab).DataGrid.Columns.Where(c => c.IsVisible).Select(c => (string)c.Header!).ToArray();
 
+    /// <summary>Shows the tab and gives its grid.</summary>
+    static DataGrid Show(RecordViewModel records, string tab)
+    {
+        records.SelectedIndex = records.DataGrids.ToList().FindIndex(g => g.Name == tab);
+        Dispatcher.UIThread.RunJobs();
+        return records.DataGrids[records.SelectedIndex].DataGrid;
+    }
+
     /// <summary>Types the text into the first record's cell of the column and commits it.</summary>
     static void Edit(RecordViewModel records, string column, string text)
     {
-        records.SelectedIndex = records.DataGrids.ToList().FindIndex(g => g.Name == "Record");
-        Dispatcher.UIThread.RunJobs();
-        var grid = records.DataGrids[records.SelectedIndex].DataGrid;
+        var grid = Show(records, "Record");
         grid.SelectedIndex = 0;
         grid.CurrentColumn = grid.Columns.Single(c => (string)c.Header! == column);
         Assert.True(grid.BeginEdit());
@@ -75,19 +80,19 @@ public class RecordViewTests
     [AvaloniaFact]
     public async Task Pretty_data_names_values_and_dates()
     {
-        var (file, records, _, _) = await Open();
-        var lap = file.FitFile!.Laps[0];
-        object? Text(bool prettify, string field) =>
-            new MesgFieldValueConverter(prettify).Convert(lap, typeof(string), field, CultureInfo.InvariantCulture);
-        DataGridColumn Sport() => records.DataGrids.Single(g => g.Name == "Lap").DataGrid.Columns.Single(c => (string)c.Header! == "Sport");
+        var (_, records, _, _) = await Open();
+        var grid = Show(records, "Lap");
+        DataGridColumn Column(string name) => grid.Columns.Single(c => (string)c.Header! == name);
+        Control? Cell(string column) => Column(column).GetCellContent(grid.ItemsSource.Cast<object>().Single());
 
-        Assert.Equal("Running", Text(true, "Sport"));
-        Assert.Equal("1", Text(false, "Sport"));
-        Assert.Equal(TestActivity.Start.ToLocalTime().ToString(CultureInfo.InvariantCulture), Text(true, "StartTime"));
-        Assert.Equal("1083484800", Text(false, "StartTime"));
-        Assert.IsType<DataGridTemplateColumn>(Sport());
+        Assert.Equal("Running", Assert.IsType<ComboBox>(Cell("Sport")).SelectedValue);
+        Assert.Equal(TestActivity.Start.ToLocalTime().ToString(CultureInfo.CurrentCulture), Assert.IsType<TextBlock>(Cell("StartTime")).Text);
+        Assert.IsType<DataGridTemplateColumn>(Column("Sport"));
         records.PrettifyFields = false;
-        Assert.IsType<DataGridTextColumn>(Sport());
+        Dispatcher.UIThread.RunJobs();
+        Assert.IsType<DataGridTextColumn>(Column("Sport"));
+        Assert.Equal("1", Assert.IsType<TextBlock>(Cell("Sport")).Text);
+        Assert.Equal("1083484800", Assert.IsType<TextBlock>(Cell("StartTime")).Text);
     }
 
     [AvaloniaFact]
