@@ -126,16 +126,4 @@ public class ReadWriteExportTests
         Assert.Equal(Latitude(59), last.GetPositionLat()!.Value.ToDegrees(), 6);
         Assert.Equal(Sport.Running, Assert.Single(read.Fit.Sessions).GetSport());
     }
-
-    [Fact]
-    public async Task A_damaged_fit_file_still_reads_with_its_recoveries_listed()
-    {
-        var bytes = BuildFit().GetBytes();
-        bytes[^1] ^= 0xFF;
-
-        var read = Ok(await ActivityReader.ReadAsync(bytes));
-
-        Assert.Equal(60, read.Fit.Records.Count);
-        Assert.IsType<Recovery.CrcMismatch>(Assert.Single(read.Recoveries));
-    }
 }

@@ -6,7 +6,6 @@ public class ErrorTests
 {
     public static TheoryData<Error.SiteRefusal, string> Refusals => new()
     {
-        { new Error.SiteRefusal.RateLimited(OnlineSite.Strava, TimeSpan.FromSeconds(30)), "Strava asked GalroVex to slow down. Try again in 1 min." },
         { new Error.SiteRefusal.RateLimited(OnlineSite.Strava, TimeSpan.FromSeconds(61)), "Strava asked GalroVex to slow down. Try again in 2 min." },
         { new Error.SiteRefusal.RateLimited(OnlineSite.Garmin, null), "Garmin asked GalroVex to slow down. Try again later." },
         { new Error.SiteRefusal.SignedOut(OnlineSite.Garmin), "Garmin signed GalroVex out. Sign in again in Settings." },

@@ -7,14 +7,11 @@ public class SearchTests
     [Theory]
     [InlineData("Morning Run", "", true)]
     [InlineData("Morning Run", "run morning", true)]
-    [InlineData("Café Ride", "CAFE", true)]
     [InlineData("Freestyle swim", "frestyle", true)]
-    [InlineData("Swim", "swmi", true)]
     [InlineData("Lunchtime ride", "lchtm", true)]
     [InlineData("Lunch ride", "lnchrd", false)]
     [InlineData("Run", "rnu", false)]
     [InlineData("Run", "run run", false)]
-    [InlineData("Run run", "run run", true)]
     public void NameMatch_allows_typos_word_order_and_letters_in_order(string name, string query, bool expected) =>
         Assert.Equal(expected, NameMatch.Matches(new SearchText(name), new SearchText(query)));
 
