@@ -161,7 +161,7 @@ internal static class TestActivity
         return fit;
     }
 
-    private static EventMesg Timer(DateTime at, EventType type)
+    public static EventMesg Timer(DateTime at, EventType type)
     {
         var e = new EventMesg();
         e.SetTimestamp(new Dynastream.Fit.DateTime(at));

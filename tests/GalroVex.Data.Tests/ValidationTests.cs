@@ -39,8 +39,8 @@ public class ValidationTests
         for (var i = 40; i < 80; i++)
             fit.Records[i].SetHeartRate(null);
         var paused = new FitFile(fit);
-        paused.Add(TimerEvent(Start.AddSeconds(99), EventType.StopAll));
-        paused.Add(TimerEvent(Start.AddSeconds(220), EventType.Start));
+        paused.Add(Timer(Start.AddSeconds(99), EventType.StopAll));
+        paused.Add(Timer(Start.AddSeconds(220), EventType.Start));
 
         var running = Ok(await ValidationRunner.RunAsync(fit.GetBytes()));
         var withPause = Ok(await ValidationRunner.RunAsync(paused.GetBytes()));
@@ -57,10 +57,10 @@ public class ValidationTests
     public void FindRunningSpans_follows_changes_of_timer_state_and_SumRunningTime_clips_to_the_window()
     {
         var fit = BuildFit();
-        fit.Add(TimerEvent(Start.AddSeconds(10), EventType.Stop));
-        fit.Add(TimerEvent(Start.AddSeconds(12), EventType.StopAll));
-        fit.Add(TimerEvent(Start.AddSeconds(20), EventType.Start));
-        fit.Add(TimerEvent(Start.AddSeconds(25), EventType.Start));
+        fit.Add(Timer(Start.AddSeconds(10), EventType.Stop));
+        fit.Add(Timer(Start.AddSeconds(12), EventType.StopAll));
+        fit.Add(Timer(Start.AddSeconds(20), EventType.Start));
+        fit.Add(Timer(Start.AddSeconds(25), EventType.Start));
         var untimed = BuildFit();
         untimed.RemoveAll(untimed.GetTimerEvents());
 
@@ -70,14 +70,5 @@ public class ValidationTests
         Assert.Equal(TimeSpan.FromSeconds(15), TimerSpans.SumRunningTime(spans, Start.AddSeconds(5), Start.AddSeconds(30)));
         Assert.Equal([(Start, Start.AddSeconds(59))], untimed.FindRunningSpans());
         Assert.Empty(new FitFile().FindRunningSpans());
-    }
-
-    internal static EventMesg TimerEvent(System.DateTime at, EventType type)
-    {
-        var e = new EventMesg();
-        e.SetTimestamp(new Dynastream.Fit.DateTime(at));
-        e.SetEvent(Event.Timer);
-        e.SetEventType(type);
-        return e;
     }
 }
