@@ -11,14 +11,10 @@ public class AutomationTests
     /// <summary>The main window's automation screen with a stored ride selected and loaded.</summary>
     static async Task<(AutomationViewModel Automation, OpenFile File)> Loaded()
     {
-        var files = new FileService(TestApp.Folder());
         var (fit, _) = await ActivityReader.ConvertToFitAsync(TestApp.Gpx());
-        await files.CreateAsync(new Activity { Name = "ride", Version = new FileVersion("ride.fit", fit) });
-        var main = new MainWindowViewModel(files, new TestApp.Storage());
-        var file = main.FileList.SelectedFile = main.FileList.Files.Single();
-        Assert.False(main.Automation.CanRun);
-
-        main.FileList.LoadOrUnload(file);
+        MainWindowViewModel main = null!;
+        var (_, _, file) = await TestApp.Loaded("ride", fit, files => (main = new MainWindowViewModel(files, new TestApp.Storage())).FileList,
+            () => Assert.False(main.Automation.CanRun));
         await TestApp.Until(() => main.Automation.CanRun);
         return (main.Automation, file);
     }

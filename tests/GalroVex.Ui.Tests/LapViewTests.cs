@@ -8,7 +8,6 @@ using Avalonia.VisualTree;
 using GalroVex.Data;
 using GalroVex.Data.Fit.Edits;
 using GalroVex.Data.Tests;
-using GalroVex.Model;
 using GalroVex.Ui.Controls;
 using GalroVex.Ui.ViewModels;
 using GalroVex.Ui.Views;
@@ -23,14 +22,9 @@ public class LapViewTests
     /// </summary>
     static async Task<(OpenFile File, LapListViewModel Laps, Window Window)> Open()
     {
-        var files = new FileService(TestApp.Folder());
         var fit = TestActivity.BuildFit(records: 20);
         fit = new SplitLapEdit(fit, fit.Records[10]).Apply();
-        await files.CreateAsync(new Activity { Name = "run", Version = new FileVersion("run.fit", fit.GetBytes()) });
-        var fileList = new FileViewModel(files, new TestApp.Storage());
-        var file = fileList.SelectedFile = fileList.Files[0];
-        fileList.LoadOrUnload(file);
-        await TestApp.Until(() => file.FitFile is not null);
+        var (files, fileList, file) = await TestApp.Loaded("run", fit.GetBytes());
         var laps = new LapListViewModel(files, fileList);
         var window = new Window { Width = 800, Height = 600, Content = new LapView { DataContext = laps } };
         window.Show();

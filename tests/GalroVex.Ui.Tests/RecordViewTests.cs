@@ -7,8 +7,6 @@ using Dynastream.Fit;
 using GalroVex.Adapters.Fit.Extensions;
 using GalroVex.Data;
 using GalroVex.Data.Tests;
-using GalroVex.Model;
-using Activity = GalroVex.Model.Activity;
 using GalroVex.Ui.ViewModels;
 using GalroVex.Ui.Views;
 
@@ -27,12 +25,7 @@ public class RecordViewTests
         unknown.SetField(new Field(0, 0x02).WithValue((byte)7));
         unknown.SetField(new Field(1, 0x02).WithInvalidValue());
         fit.Add(unknown);
-        var files = new FileService(TestApp.Folder());
-        await files.CreateAsync(new Activity { Name = "run", Version = new FileVersion("run.fit", fit.GetBytes()) });
-        var fileList = new FileViewModel(files, new TestApp.Storage());
-        var file = fileList.SelectedFile = fileList.Files[0];
-        fileList.LoadOrUnload(file);
-        await TestApp.Until(() => file.FitFile is not null);
+        var (files, fileList, file) = await TestApp.Loaded("run", fit.GetBytes());
         var records = new RecordViewModel(files, fileList);
         var window = new Window { Width = 1000, Height = 600, Content = new RecordView { DataContext = records } };
         window.Show();

@@ -1,7 +1,9 @@
 using Avalonia;
 using Avalonia.Headless;
+using GalroVex.Data;
 using GalroVex.Model;
 using GalroVex.Model.Storage;
+using GalroVex.Ui.ViewModels;
 using ReactiveUI.Avalonia;
 
 [assembly: AvaloniaTestApplication(typeof(GalroVex.Ui.Tests.TestApp))]
@@ -25,6 +27,24 @@ public static class TestApp
 
     /// <summary>A new empty folder for a FileService.</summary>
     public static string Folder() => Directory.CreateTempSubdirectory("galrovex-ui-tests").FullName;
+
+    /// <summary>
+    /// Stores an activity of the given FIT bytes in a new folder, makes the file list over it (a
+    /// FileViewModel unless given), selects the activity and loads it; beforeLoad runs once it is
+    /// selected.
+    /// </summary>
+    public static async Task<(FileService Files, FileViewModel FileList, OpenFile File)> Loaded(string name, byte[] fit,
+        Func<FileService, FileViewModel>? fileList = null, Action? beforeLoad = null)
+    {
+        var files = new FileService(Folder());
+        await files.CreateAsync(new Activity { Name = name, Version = new FileVersion(name + ".fit", fit) });
+        var list = fileList?.Invoke(files) ?? new FileViewModel(files, new Storage());
+        var file = list.SelectedFile = list.Files.Single();
+        beforeLoad?.Invoke();
+        list.LoadOrUnload(file);
+        await Until(() => file.FitFile is not null);
+        return (files, list, file);
+    }
 
     /// <summary>Opens the given file, and saves in the given format, keeping the bytes.</summary>
     public class Storage(FileVersion? open = null, FileFormat? saveAs = null) : IStorageAdapter
