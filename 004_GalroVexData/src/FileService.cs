@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using System.IO;
-using System.Reactive.Linq;
+using System.Reactive.Subjects;
 using System.Text.Json;
 using GalroVex.Data.Fit;
 using GalroVex.Model;
@@ -22,6 +22,7 @@ public class FileService : ReactiveObject, IFileService
     const int PageSize = 100;
 
     readonly string _folder;
+    readonly Subject<SavedRecoveries> _recoveriesSaved = new();
     int _limit = PageSize;
 
     public FileService(string? folder = null)
@@ -34,8 +35,8 @@ public class FileService : ReactiveObject, IFileService
 
     public ObservableCollection<OpenFile> Files { get; set => this.RaiseAndSetIfChanged(ref field, value); } = [];
 
-    /// <summary>Nothing here writes crash recoveries, so nothing is observed.</summary>
-    public IObservable<SavedRecoveries> RecoveriesSaved => Observable.Never<SavedRecoveries>();
+    /// <summary>Each file saved by SaveRecoveriesAsync.</summary>
+    public IObservable<SavedRecoveries> RecoveriesSaved => _recoveriesSaved;
 
     /// <summary>Setting it lists its first page of results.</summary>
     public ActivityQuery Query
@@ -140,6 +141,13 @@ public class FileService : ReactiveObject, IFileService
         await WriteActivityAsync(act);
         openFile.Load = new LoadState.Loaded(fit);
         return version;
+    }
+
+    /// <summary>The file recovered from a damaged one becomes the activity's version, and RecoveriesSaved tells of it.</summary>
+    public async Task SaveRecoveriesAsync(OpenFile openFile, FitFile fit, IReadOnlyList<Recovery> recoveries)
+    {
+        await SaveVersionAsync(openFile, fit, UndoableAction.Repair);
+        _recoveriesSaved.OnNext(new SavedRecoveries(openFile, recoveries));
     }
 
     public async Task<bool> UndoAsync(Activity act)

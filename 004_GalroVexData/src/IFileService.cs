@@ -47,6 +47,11 @@ public interface IFileService : INotifyPropertyChanged
     /// </summary>
     Task<FileVersion> SaveVersionAsync(OpenFile openFile, FitFile fit, UndoableAction change);
     /// <summary>
+    /// Saves the file read with recoveries as a version of the open file's activity and publishes
+    /// them on RecoveriesSaved.
+    /// </summary>
+    Task SaveRecoveriesAsync(OpenFile openFile, FitFile fit, IReadOnlyList<Recovery> recoveries);
+    /// <summary>
     /// Undo and redo step through the versions saved by SaveVersionAsync for this activity.
     /// </summary>
     Task<bool> UndoAsync(Activity act);

@@ -94,4 +94,25 @@ public class NotifyAndDeviceTests
         Assert.Single(fileList.Files);
         Assert.Equal("Failed", Assert.Single(notify.Notifier.Buttons).Title);
     }
+
+    [AvaloniaFact]
+    public async Task Loading_a_damaged_file_saves_what_was_recovered_and_shows_a_card()
+    {
+        var bytes = TestActivity.BuildFit().GetBytes();
+        var files = new FileService(TestApp.Folder());
+        var fileList = new FileViewModel(files, new TestApp.Storage());
+        var notify = new NotifyViewModel(files, fileList);
+        await fileList.ImportAsync(new FileVersion("cut.fit", bytes[..(bytes.Length / 2)]));
+        var file = Assert.Single(fileList.Files);
+        var damaged = file.Activity.Version!;
+
+        fileList.LoadOrUnload(file);
+        await TestApp.Until(() => notify.Notifier.Buttons.Count > 0);
+
+        var card = Assert.Single(notify.Notifier.Buttons);
+        Assert.Equal("cut was recovered", card.Title);
+        Assert.Contains("EndedInsideMessage", card.Content as string);
+        Assert.Equal(new FileEdit(damaged.Id!, "Repair"), file.Activity.Version!.MadeBy);
+        Assert.NotNull(file.FitFile);
+    }
 }

@@ -163,6 +163,10 @@ public partial class FileViewModel : ViewModelBase, IFileViewModel
             if (read.TryGetValue(out var r, out var f))
             {
                 uif.Load = new LoadState.Loaded(r.Fit);
+                if (r.Recoveries.Count > 0)
+                {
+                    await _files.SaveRecoveriesAsync(uif, r.Fit, r.Recoveries);
+                }
             }
             else if (f is ReadFailure.NoTimestamps n)
             {
