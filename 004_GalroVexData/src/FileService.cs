@@ -138,6 +138,8 @@ public class FileService : ReactiveObject, IFileService
         };
         await WriteVersionAsync(act.Id!, version);
         act.Version = version;
+        // As the import does, the start is taken from the file.
+        act.StartTime = await ActivityReader.ReadStartTimeAsync(version.Bytes) ?? act.StartTime;
         await WriteActivityAsync(act);
         openFile.Load = new LoadState.Loaded(fit);
         return version;

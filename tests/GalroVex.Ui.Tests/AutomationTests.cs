@@ -36,6 +36,8 @@ public class AutomationTests
         Assert.Equal(saved, file.Activity.Version != first);
         Assert.Equal(saved ? new FileEdit(first.Id!, "Automation") : first.MadeBy, file.Activity.Version!.MadeBy);
         Assert.Equal(start.AddMinutes(saved ? 5 : 0), file.FitFile!.Records[0].GetTimestamp().GetDateTime());
+        // The list shows the saved version's start; the stored ride was given none.
+        Assert.Equal(saved ? start.AddMinutes(5) : default, file.Activity.StartTime);
     }
 
     [AvaloniaFact]
