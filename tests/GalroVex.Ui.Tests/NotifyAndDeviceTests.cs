@@ -88,6 +88,9 @@ public class NotifyAndDeviceTests
         Assert.Equal("a", Assert.Single(fileList.Files).Activity.Name);
         Assert.Equal(["b.fit"], import.Files.Select(f => f.Name));
         Assert.Empty(notify.Notifier.Buttons);
+        // Find more leaves out the file imported already.
+        await import.SearchForFiles.Execute();
+        Assert.Equal(["b.fit"], import.Files.Select(f => f.Name));
 
         import.SelectedFiles.Add(import.Files[0]);
         await import.ImportFiles.Execute();
@@ -114,5 +117,22 @@ public class NotifyAndDeviceTests
         Assert.Contains("EndedInsideMessage", card.Content as string);
         Assert.Equal(new FileEdit(damaged.Id!, "Repair"), file.Activity.Version!.MadeBy);
         Assert.NotNull(file.FitFile);
+    }
+
+    [AvaloniaFact]
+    public async Task A_device_attached_while_the_program_runs_opens_the_import_view_and_leaves_it_when_removed()
+    {
+        var plugged = TestApp.Folder();
+        File.WriteAllBytes(Path.Combine(plugged, "a.fit"), TestActivity.BuildFit().GetBytes());
+        var device = Path.Combine(TestApp.Folder(), "device");
+        var fileList = new FileViewModel(new FileService(TestApp.Folder()), new TestApp.Storage());
+        var bus = new EventBus();
+        var adapter = new FolderDeviceAdapter(bus, device);
+        var import = new DeviceFileImportViewModel(fileList, new Notifier(), bus, adapter, () => adapter.Devices);
+
+        Directory.Move(plugged, device);
+        await TestApp.Until(() => import.IsVisible && import.Files.Count == 1);
+        Directory.Delete(device, recursive: true);
+        await TestApp.Until(() => import.Files.Count == 0);
     }
 }

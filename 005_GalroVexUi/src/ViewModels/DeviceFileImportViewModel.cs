@@ -18,6 +18,8 @@ public partial class DeviceFileImportViewModel : ViewModelBase
     readonly FileViewModel _fileList;
     readonly Notifier _notifier;
     readonly Func<IReadOnlyList<IDevice>> _devices;
+    /// <summary>The files imported while the program runs, by device and file id: they are not listed again.</summary>
+    readonly HashSet<(string Device, string File)> _imported = [];
 
     /// <param name="devices">The devices attached now: the bus only says that one came or went.</param>
     public DeviceFileImportViewModel(FileViewModel fileList, Notifier notifier, IBus bus, IDeviceAdapter adapter, Func<IReadOnlyList<IDevice>> devices)
@@ -70,7 +72,7 @@ public partial class DeviceFileImportViewModel : ViewModelBase
 
     public ReactiveCommand<RxVoid, RxVoid> Dismiss { get; }
 
-    /// <summary>Adds the files of the attached devices that are not listed yet.</summary>
+    /// <summary>Adds the files of the attached devices that are not listed or imported yet.</summary>
     async Task ListAsync()
     {
         IsBusy = true;
@@ -78,7 +80,7 @@ public partial class DeviceFileImportViewModel : ViewModelBase
         {
             await foreach (var file in device.ListAsync(CancellationToken.None))
             {
-                if (!Files.Any(f => f.Device == device && f.File == file))
+                if (!Files.Any(f => f.Device == device && f.File == file) && !_imported.Contains((device.Id, file.Id)))
                 {
                     Files.Add(new DeviceFileViewModel(device, file));
                 }
@@ -97,6 +99,7 @@ public partial class DeviceFileImportViewModel : ViewModelBase
             if (await TransferAsync(file) is { } bytes)
             {
                 await _fileList.ImportAsync(new FileVersion(file.Name, bytes));
+                _imported.Add((file.Device.Id, file.File.Id));
                 Files.Remove(file);
                 SelectedFiles.Remove(file);
             }
