@@ -25,14 +25,9 @@ public sealed class FolderDeviceAdapter : IDeviceAdapter
     {
         _bus = bus;
         _folder = folder ?? Environment.GetEnvironmentVariable(FolderVariable);
-        var context = SynchronizationContext.Current;
-        _watch = new Timer(_ =>
-        {
-            if (context is null)
-                Scan();
-            else
-                context.Post(_ => Scan(), null);
-        }, null, WatchInterval, WatchInterval);
+        // Without one, the plain context posts to the thread pool.
+        var context = SynchronizationContext.Current ?? new SynchronizationContext();
+        _watch = new Timer(_ => context.Post(_ => Scan(), null), null, WatchInterval, WatchInterval);
     }
 
     /// <summary>The devices attached at the last scan.</summary>
