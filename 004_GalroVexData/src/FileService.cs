@@ -138,8 +138,13 @@ public class FileService : ReactiveObject, IFileService
         };
         await WriteVersionAsync(act.Id!, version);
         act.Version = version;
-        // As the import does, the start is taken from the file.
-        act.StartTime = await ActivityReader.ReadStartTimeAsync(version.Bytes) ?? act.StartTime;
+        // As the import does, the start is taken from the file (default when it holds no session);
+        // the file is at hand, so its bytes are not read again.
+        var start = fit.GetStartTime();
+        if (start != default)
+        {
+            act.StartTime = start;
+        }
         await WriteActivityAsync(act);
         openFile.Load = new LoadState.Loaded(fit);
         return version;
