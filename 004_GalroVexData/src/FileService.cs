@@ -27,11 +27,13 @@ public class FileService : ReactiveObject, IFileService
 
     public FileService(string? folder = null)
     {
-        _folder = folder
-            ?? Environment.GetEnvironmentVariable(FolderVariable)
-            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalroVex");
+        _folder = folder ?? DefaultFolder;
         Directory.CreateDirectory(_folder);
     }
+
+    /// <summary>The folder named by FolderVariable, else GalroVex in the user's local application data.</summary>
+    public static string DefaultFolder => Environment.GetEnvironmentVariable(FolderVariable)
+        ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalroVex");
 
     public ObservableCollection<OpenFile> Files { get; set => this.RaiseAndSetIfChanged(ref field, value); } = [];
 

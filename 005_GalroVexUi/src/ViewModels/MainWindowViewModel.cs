@@ -34,9 +34,7 @@ public class MainWindowViewModel(IFileService files, IStorageAdapter storage) : 
 
     /// <summary>The settings file sits in the user's data folder, the one FileService keeps activities in.</summary>
     public SettingsViewModel Settings => field ??= new(files, FileList, Notify.Notifier, new AccountService(), new PaymentService(),
-        Garmin, new StravaClient(), new ProcessBrowser(),
-        Path.Combine(Environment.GetEnvironmentVariable(FileService.FolderVariable)
-            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalroVex"), "settings.json"));
+        Garmin, new StravaClient(), new ProcessBrowser(), Path.Combine(FileService.DefaultFolder, "settings.json"));
 
     /// <summary>
     /// Bound at the start, so the settings are read then: the saved Garmin session is signed in
