@@ -66,13 +66,13 @@ public class Speed : HasProperties
     /// </summary>
     public Speed Convert(Unit to) => new(this.Unit.Convert(to, this.Value), to);
 
-    public static bool operator ==(Speed? lhs, Speed? rhs) => lhs?.Equals(rhs) ?? false;
+    public static bool operator ==(Speed? lhs, Speed? rhs) => lhs is null ? rhs is null : lhs.Equals(rhs);
 
-    public static bool operator !=(Speed? lhs, Speed? rhs) => !(lhs?.Equals(rhs) ?? false);
+    public static bool operator !=(Speed? lhs, Speed? rhs) => !(lhs == rhs);
 
     public override bool Equals(object? obj) => obj is Speed speed && speed.Convert(Unit.MetersPerSecond).Value == this.Convert(Unit.MetersPerSecond).Value;
 
-    public override int GetHashCode() => HashCode.Combine(Value, Unit);
+    public override int GetHashCode() => this.Convert(Unit.MetersPerSecond).Value.GetHashCode();
 
     public override string ToString() => ToString(false);
 
