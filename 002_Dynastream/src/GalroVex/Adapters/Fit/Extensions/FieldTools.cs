@@ -61,6 +61,8 @@ public static class FieldTools
 				field.SetRawValue(i, value);
 			}
 		}
+		// Bytes left over when the block is not a whole multiple of the type size are skipped.
+		if (baseType < Fit.BaseType.Length) mesgReader.ReadBytes(size % Fit.BaseType[baseType].size);
 		// Rewind by the block size and read it again, so SourceData holds the field's original
 		// bytes; Math.Min keeps the position from going below zero.
 		if (!FitConfig.CacheSourceData) return;
