@@ -12,9 +12,9 @@ namespace GalroVex.Data.Extensions
             // for int?.
             t = Nullable.GetUnderlyingType(t) ?? t;
 
-            // ChangeType uses the current culture, so decimal separators depend on the host's
-            // settings.
-            return value == null ? default! : (T)Convert.ChangeType(value, t);
+            // ChangeType uses the invariant culture, so decimal separators do not depend on the
+            // host's settings.
+            return value == null ? default! : (T)Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
