@@ -362,7 +362,7 @@ public class FitFile
     var index = times.FindLastIndex(t => t <= end);
     // The end index is never before the first, so a lap always yields a range of at least one
     // record.
-    return index < 0 ? times.Count - 1 : Math.Max(first, index);
+    return index < 0 ? first : Math.Max(first, index);
   }
 
   public List<Sport> Sports()
@@ -568,7 +568,7 @@ public class FitFile
     session.SetTotalTimerTime(sessions.Sum(s => s.GetTotalTimerTime() ?? 0));
     // Distance is the spread of the cumulative records, so it starts from zero even if the first
     // record does not.
-    session.SetTotalDistance((records.Last().GetDistance() ?? 0) - (records.First().GetDistance() ?? 0));
+    session.SetTotalDistance((records.LastOrDefault()?.GetDistance() ?? 0) - (records.FirstOrDefault()?.GetDistance() ?? 0));
     session.SetFirstLapIndex(0);
     session.SetNumLaps((ushort)laps.Count);
     if (firstSession?.GetSport() is { } sport)
