@@ -19,7 +19,10 @@ namespace Dynastream.Fit
         public sealed class FieldDefNum
         {
             public const byte TotalTimerTime = 8;
+            public const byte TotalCycles = 10;
+            public const byte AvgCadence = 17;
             public const byte FirstLengthIndex = 35;
+            public const byte SwimStroke = 38;
         }
 
         public DateTime? GetStartTime() => ToDateTime(GetFieldValue(2));

@@ -58,6 +58,8 @@ public class PoolSwimTests
         Assert.Equal(8 * 22.86, Assert.Single(fit.Sessions).GetTotalDistance()!.Value, 2);
         Assert.Equal(8 * 22.86, fit.Records[^1].GetDistance()!.Value, 2);
         Assert.Equal(DisplayMeasure.Statute, fit.Sessions[0].GetPoolLengthUnit());
+        // Each lap carries its own stroke count, and a lap split off with only rests carries none.
+        Assert.Equal(swim.Laps.Select(l => (uint?)l.StrokeCount), fit.Laps.Select(l => l.GetTotalStrokes()));
     }
 
     private static PoolSwim Read(FitFile fit) => Assert.IsType<PoolSwimReading.Readable>(PoolSwimReader.Read(fit)).Saved;

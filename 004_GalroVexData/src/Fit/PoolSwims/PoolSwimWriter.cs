@@ -169,9 +169,16 @@ public static class PoolSwimWriter
             if (mesg.GetAvgCadence() is not null && duration > 0)
                 mesg.SetAvgCadence((byte)Math.Round(active2 * 60 / duration));
         }
+        else
+        {
+            SetOrRemove(mesg, LapMesg.FieldDefNum.TotalCycles, null);
+            SetOrRemove(mesg, LapMesg.FieldDefNum.AvgCadence, null);
+        }
 
         if (lap.Stroke is { } stroke)
             mesg.SetSwimStroke(PoolSwimReader.ToSwimStroke(stroke));
+        else
+            SetOrRemove(mesg, LapMesg.FieldDefNum.SwimStroke, null);
         return mesg;
     }
 
