@@ -69,4 +69,18 @@ public class RepairTests
         Assert.False(Repairer.NeedsTimeZone(withoutPositions, "2024-05-01-10-00-00.fit"));
         Assert.False(Repairer.NeedsTimeZone(BuildFit(), "activity.fit"));
     }
+
+    [Fact]
+    public void Distance_never_falls_after_the_odometer_starts_over()
+    {
+        // The restart at 5 offsets the later records; the one without a reading keeps the new total.
+        var records = new float?[] { 100, 5, null, 20 }.Select(d =>
+        {
+            var record = new RecordMesg();
+            record.SetDistance(d);
+            return record;
+        }).ToList();
+
+        Assert.Equal([100f, 105f, 105f, 120f], RecordRun.MakeDistanceCumulative(records).Select(r => r.GetDistance()));
+    }
 }

@@ -110,9 +110,10 @@ public sealed class RecordRun
             }
             else if (reading < distance)
             {
-                // A real restart offsets this record and every later one, and distance is not
-                // updated here. For example, readings 100, 5, 20 give 100, 105, 120.
+                // A real restart offsets this record and every later one, and distance moves to
+                // this record's new total. For example, readings 100, 5, 20 give 100, 105, 120.
                 AddDistance(records.Slice(i, records.Count - i), distance);
+                distance = records[i].GetDistance().Value;
             }
             else
             {
