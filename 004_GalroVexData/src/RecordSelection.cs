@@ -23,8 +23,10 @@ public abstract record RecordSelection
         List<int> inRange = [.. Enumerable.Range(0, times.Count).Where(i => times[i] >= from && times[i] <= to)];
         if (inRange.Count > 0)
             return Create(inRange[0], inRange[^1]);
-        // Nearness is measured against from alone; with an empty list MinBy gives 0, so the range
+        // Nearness is measured against from alone; with an empty list the range
         // is 0 to 0.
+        if (times.Count == 0)
+            return Create(0, 0);
         int nearest = Enumerable.Range(0, times.Count).MinBy(i => Math.Abs((times[i] - from).Ticks));
         return Create(nearest, nearest);
     }
