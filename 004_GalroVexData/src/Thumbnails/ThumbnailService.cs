@@ -42,7 +42,8 @@ namespace GalroVex.Data.Thumbnails
 		/// <summary>The open file's thumbnail, or <c>null</c> when it has none.</summary>
 		public async Task<ActivityThumbnail?> GetAsync(OpenFile openFile, CancellationToken ct = default)
 		{
-			var version = openFile.Activity?.Version;
+			var activity = openFile.Activity;
+			var version = activity?.Version;
 			if (version == null)
 				return null;
 
@@ -58,7 +59,7 @@ namespace GalroVex.Data.Thumbnails
 				if (_finished.TryGet(version.Id, out cached))
 					return cached;
 
-				var thumbnail = await ReadStoredAsync(openFile.Activity!.Id, ct).AnyContext();
+				var thumbnail = await ReadStoredAsync(activity!.Id, ct).AnyContext();
 				// A null result is cached too, so a version without a thumbnail is not read again.
 				_finished.Set(version.Id, thumbnail);
 				return thumbnail;
