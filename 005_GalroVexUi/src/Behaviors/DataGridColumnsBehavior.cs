@@ -9,6 +9,7 @@ using GalroVex.Data.Fit;
 using GalroVex.Ui.Converters;
 using GalroVex.Ui.ViewModels;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 
 namespace GalroVex.Ui.Behaviors
@@ -250,11 +251,18 @@ namespace GalroVex.Ui.Behaviors
                 // Only a change away from an existing choice is written back and flagged as
                 // unsaved.
                 comboBox.SelectionChanged += (sender, e) => {
-                    if(e.RemovedItems.Count == 0) {
+                    if(e.RemovedItems.Count == 0 || comboBox.DataContext is not MessageWrapper current) {
+                        return;
+                    }
+                    // A reused cell gets another row's record; a selection that only mirrors the
+                    // record's stored value is not an edit.
+                    var stored = new MessageWrapperFieldValueConverter(current, prettify)
+                        .Convert(current.Mesg, typeof(object), definition.Name, CultureInfo.CurrentCulture);
+                    if(Equals(stored, comboBox.SelectedValue)) {
                         return;
                     }
                     // A null field name is passed on as an empty string.
-                    wrapper.SetFieldValue(definition.Name ?? "", comboBox.SelectedValue, prettify);
+                    current.SetFieldValue(definition.Name ?? "", comboBox.SelectedValue, prettify);
                     onUnsavedChanges?.Invoke(true);
                 };
 
