@@ -17,6 +17,11 @@ public partial class AutomationView : UserControl
     /// </summary>
     TextEditor? editor_;
 
+    /// <summary>
+    /// The view model most recently bound; handlers attached for earlier view models do nothing.
+    /// </summary>
+    AutomationViewModel? boundVm_;
+
     public AutomationView()
     {
         InitializeComponent();
@@ -72,12 +77,13 @@ public partial class AutomationView : UserControl
             return;
         }
 
+        boundVm_ = vm;
         editor_.Text = vm.Code;
         editor_.TextChanged += (_, _) =>
         {
             // Both directions compare text before assigning, so editor and view model updates
             // don't echo back and forth endlessly.
-            if (editor_.Text != vm.Code)
+            if (vm == boundVm_ && editor_.Text != vm.Code)
             {
                 vm.Code = editor_.Text;
             }
@@ -85,7 +91,7 @@ public partial class AutomationView : UserControl
 
         vm.PropertyChanged += (_, e) =>
         {
-            if (e.PropertyName == nameof(vm.Code) && editor_.Text != vm.Code)
+            if (vm == boundVm_ && e.PropertyName == nameof(vm.Code) && editor_.Text != vm.Code)
             {
                 editor_.Text = vm.Code;
             }
