@@ -2629,7 +2629,7 @@ namespace Dynastream.Fit
         Invalid = 255,
     }
 
-    // Not in the profile table: names and codes as the program's own ProfileTypes.8.cs lists them.
+    // Not in the profile table: names and codes as the program's own ProfileTypes_PoseExerciseNameToPullUpExerciseName.cs lists them.
     public enum PrimaryBenefit : byte
     {
         Z0_None = 0,
