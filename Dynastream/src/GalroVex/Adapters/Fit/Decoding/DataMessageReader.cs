@@ -14,24 +14,21 @@ internal static class DataMessageReader
 	{
 		// GetMesgSize includes the header byte, which sits at position and has already been read.
 		int size = definition.GetMesgSize() - 1; // localMesgNum already read
-		int saneEndition = position + 1;
+		int bodyStart = position + 1;
 		// A record running past the buffer gives null instead of throwing.
-		if ((saneEndition + size) > bytes.Length)
+		if ((bodyStart + size) > bytes.Length)
 		{
 			// end of stream reached?
 			return null;
 		}
 
 		// FIT SDK compliant, as we're already at position + 1
-		ReadOnlySpan<byte> msgBytes = bytes.Slice(saneEndition, size);
-		int offset = 0;
+		ReadOnlySpan<byte> msgBytes = bytes.Slice(bodyStart, size);
 		// Put the header back in front of the body, so Mesg.Create sees a whole record. Example: a
 		// 10-byte message copies 9 bytes after position, with localMesgNum first.
 		byte[] buffer = new byte[1 + msgBytes.Length];
-		buffer[offset] = localMesgNum;
-		offset += 1;
-		msgBytes.CopyTo(new Span<byte>(buffer).Slice(offset, msgBytes.Length));
-		offset += msgBytes.Length;
+		buffer[0] = localMesgNum;
+		msgBytes.CopyTo(new Span<byte>(buffer).Slice(1, msgBytes.Length));
 
 		return Mesg.Create(new MemoryStream(buffer), definition);
 	}

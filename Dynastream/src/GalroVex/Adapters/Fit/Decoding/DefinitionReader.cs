@@ -94,7 +94,7 @@ internal static class DefinitionReader
 		}
 
 		// GET LENGTH OF DEVELOPER DEFINITION
-		int numOfByteToRead = length;
+		int definitionLength = length;
 		int numDevDataFields = 0;
 		// The header's developer-data bit decides whether a count byte and developer field
 		// definitions follow.
@@ -110,17 +110,17 @@ internal static class DefinitionReader
 			// READ DEV FIELD COUNT
 			numDevDataFields = defBytes[length];
 			// Example: 4 fields and 2 developer fields give 18 + 1 + 2 * 3 = 25 bytes.
-			numOfByteToRead = length + 1 + (numDevDataFields * FieldDefinitionSize);
+			definitionLength = length + 1 + (numDevDataFields * FieldDefinitionSize);
 
 			// DEVELOPER FIELD DEFINITIONS ARE OUT OF BOUNDS
-			if (defBytes.Length < numOfByteToRead)
+			if (defBytes.Length < definitionLength)
 			{
 				return new Definition.Garbage("developer field definitions end after the stream");
 			}
-			int from = length + 1;
-			// to is a length, not an end index: it equals the developer field count times 3.
-			int to = numOfByteToRead - from;
-			ReadOnlySpan<byte> devFieldDefs = defBytes.Slice(from, to);
+			int devFieldDefsStart = length + 1;
+			// The length equals the developer field count times 3.
+			int devFieldDefsLength = definitionLength - devFieldDefsStart;
+			ReadOnlySpan<byte> devFieldDefs = defBytes.Slice(devFieldDefsStart, devFieldDefsLength);
 			if (GarbageDefinitionCheck.HasImpossibleDeveloperFieldSize(devFieldDefs))
 			{
 				return new Definition.Garbage("impossible developer field size");
@@ -136,7 +136,7 @@ internal static class DefinitionReader
 		}
 
 		// The length includes the header byte at position.
-		return new Definition.Valid(numOfByteToRead);
+		return new Definition.Valid(definitionLength);
 	}
 
 	// parses a definition from a span into a new a stream

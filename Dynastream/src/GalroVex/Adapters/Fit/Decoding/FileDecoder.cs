@@ -324,11 +324,11 @@ internal class FileDecoder(int fileStart, int dataStart, uint dataSize, IDecodeL
 
     private uint GetCompressedTimestamp(int timeOffset)
     {
-        var tmLSB = (int)(lastTimestamp_ & 0x1F);
+        var lastLowBits = (int)(lastTimestamp_ & 0x1F);
         // The offset is the new low five bits; the difference to the last low five bits, masked to
         // 0..31, is added. Last 100 (low bits 4) with offset 2 gives (2 - 4) & 31 = 30, so 130. An
         // offset equal to the last low bits adds nothing.
-        return lastTimestamp_ + (uint)((timeOffset - tmLSB) & 0x1F);
+        return lastTimestamp_ + (uint)((timeOffset - lastLowBits) & 0x1F);
     }
 
     /// <summary>
@@ -371,7 +371,7 @@ internal class FileDecoder(int fileStart, int dataStart, uint dataSize, IDecodeL
 
             for (var i = 0; i < field.GetNumValues(); i++)
             {
-                var eventVal = Convert.ToInt64(field.GetRawValue(i));
+                var value = Convert.ToInt64(field.GetRawValue(i));
 
                 // Check if we need to take the component out of the accumulation
                 foreach (var f in mesg.Fields)
@@ -379,11 +379,11 @@ internal class FileDecoder(int fileStart, int dataStart, uint dataSize, IDecodeL
                     foreach (var component in f.Components.Values)
                     {
                         if (component.fieldNum == field.Num && component.accumulate)
-                            eventVal = (long)(((eventVal / field.Scale - field.Offset) + component.offset) * component.scale);
+                            value = (long)(((value / field.Scale - field.Offset) + component.offset) * component.scale);
                     }
                 }
 
-                accumulator_.Set(mesg.Num, field.Num, eventVal);
+                accumulator_.Set(mesg.Num, field.Num, value);
             }
         }
     }

@@ -215,14 +215,14 @@ public class FitDecoder(byte[] bytes) : IDecodeListener {
         var end = file.DataEnd.Position + CrcSize;
         // The buffer has the full expected length even if the stream is shorter, so the missing
         // bytes count as zeros.
-        var testArray = new byte[end - file.FileStart];
+        var crcCoveredBytes = new byte[end - file.FileStart];
         bytes_
             .AsSpan(
                 file.FileStart,
                 (int)(Math.Min(end, bytes_.Length) - file.FileStart)
             )
-            .CopyTo(testArray);
-        return CRC.Calc16(testArray, testArray.Length) == 0;
+            .CopyTo(crcCoveredBytes);
+        return CRC.Calc16(crcCoveredBytes, crcCoveredBytes.Length) == 0;
     }
 
     void IDecodeListener.AcceptDefinition(MesgDefinition definition) =>

@@ -49,16 +49,16 @@ public static class FitTypes
 			case (byte)(Fit.BaseTypeField.Float32):
 			case (byte)(Fit.BaseTypeField.Float64):
 				// Example: three UInt32 values give 12 bytes.
-				size = (byte)(values.Count * Fit.BaseType[(byte)(type & (byte)Fit.BaseTypeField.Mask)].size);
+				size = (byte)(values.Count * Fit.BaseType[type & (byte)Fit.BaseTypeField.Mask].size);
 				break;
 			case (byte)(Fit.BaseTypeField.String):
-				int v = 0;
+				int totalLength = 0;
 				foreach (byte[] b in values)
 				{
-					v += b.Length;
+					totalLength += b.Length;
 				}
 				// String sizes are capped at 255, the largest size a byte can hold.
-				size = (byte)(v > 255 ? 255 : v);
+				size = (byte)(totalLength > 255 ? 255 : totalLength);
 				break;
 		}
 		// Types outside the switch give 0.

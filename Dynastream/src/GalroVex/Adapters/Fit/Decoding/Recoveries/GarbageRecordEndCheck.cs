@@ -60,7 +60,7 @@ internal static class GarbageRecordEndCheck {
     ) {
         // New definitions are tried out on a copy so that a lookahead never changes the live
         // definition table.
-        var copyForGrowth = (MesgDefinition?[])definitions.Clone();
+        var lookaheadDefinitions = (MesgDefinition?[])definitions.Clone();
         for (int pos = position, i = 0; i < MessagesToCheck && pos < end; i++) {
             var header = new MessageHeader(bytes[pos]);
             if (header.IsDefinition) {
@@ -71,14 +71,14 @@ internal static class GarbageRecordEndCheck {
                         return true;
                     case Definition.Valid definition:
                         var newDefinition = DefinitionReader.Create(bytes, pos, definition.Length, lookup);
-                        copyForGrowth[newDefinition.LocalMesgNum] = newDefinition;
+                        lookaheadDefinitions[newDefinition.LocalMesgNum] = newDefinition;
                         pos += definition.Length;
                         continue;
                     default:
                         return false;
                 }
             }
-            if (copyForGrowth[header.LocalMesgNum] is not { } def) {
+            if (lookaheadDefinitions[header.LocalMesgNum] is not { } def) {
                 return false;
             }
             if (DataMessageReader.Read(bytes, pos, header.LocalMesgNum, def) is not { } mesg) {

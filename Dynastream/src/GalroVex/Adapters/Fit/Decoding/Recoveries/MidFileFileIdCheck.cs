@@ -25,7 +25,7 @@ internal static class MidFileFileIdCheck {
         MesgDefinition?[] definitions,
         DeveloperDataLookup lookup
     ) {
-        var copyForGrowth = (MesgDefinition?[])definitions.Clone();
+        var lookaheadDefinitions = (MesgDefinition?[])definitions.Clone();
         var seenData = false;
         var pos = position;
         try {
@@ -37,7 +37,7 @@ internal static class MidFileFileIdCheck {
                             return true;
                         case Definition.Valid valid:
                             var newDefinition = DefinitionReader.Create(bytes, pos, valid.Length, lookup);
-                            copyForGrowth[newDefinition.LocalMesgNum] = newDefinition;
+                            lookaheadDefinitions[newDefinition.LocalMesgNum] = newDefinition;
                             pos += valid.Length;
                             continue;
                         default:
@@ -47,7 +47,7 @@ internal static class MidFileFileIdCheck {
 
                 // A second file id after ordinary data means this stretch does not read as one new
                 // file.
-                if (copyForGrowth[header.LocalMesgNum] is not { } definition || definition.GlobalMesgNum == MesgNum.FileId && seenData) {
+                if (lookaheadDefinitions[header.LocalMesgNum] is not { } definition || definition.GlobalMesgNum == MesgNum.FileId && seenData) {
                     return false;
                 }
                 if (DataMessageReader.Read(bytes, pos, header.LocalMesgNum, definition) is null) {

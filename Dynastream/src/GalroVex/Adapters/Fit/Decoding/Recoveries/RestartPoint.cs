@@ -27,9 +27,8 @@ internal readonly record struct RestartPoint(byte Header, uint Timestamp) {
             return last;
         }
 
-        var currentHeader = header;
         return new RestartPoint(
-            currentHeader,
+            header,
             Convert.ToUInt32(
                 mesg.GetField(253)?.GetValue() ?? last?.Timestamp ?? 0
             )
