@@ -62,25 +62,18 @@ namespace GalroVex.Model
         /// </summary>
         public void Link(OnlineSite site, long id)
         {
-            List<ActivityLink> temp = [];
-
-            temp.AddRange(Links
+            // A new list is assigned instead of changing the old one, so Links raises a change
+            // notification.
+            Links = new ReadOnlyImmutableList<ActivityLink>(Links
                 .Where(l => l.Site != site)
                 .Append(new ActivityLink(site, id))
                 .OrderBy(l => l.Site.Order));
-
-            // A new list is assigned instead of changing the old one, so Links raises a change
-            // notification.
-            Links = new ReadOnlyImmutableList<ActivityLink>(temp);
         }
 
         public void Unlink(OnlineSite site)
         {
-            List<ActivityLink> temp = [];
-
-            temp.AddRange(Links.Where(l => l.Site != site));
             // Unlinking a site with no link still assigns a new, equal list.
-            Links = new ReadOnlyImmutableList<ActivityLink>(temp);
+            Links = new ReadOnlyImmutableList<ActivityLink>(Links.Where(l => l.Site != site));
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace GalroVex.Model;
 public sealed class DownloadRetry(IBus bus, Operation op, OnlineSite site, TimeSpan? delay = null)
 {
 	/// <summary>
-	/// Total tries per activity, passed to Folly.RetryAsync along with the delay.
+	/// Total tries per activity, passed to Retry.RetryAsync along with the delay.
 	/// </summary>
 	public const int Attempts = 3;
 	
@@ -49,7 +49,7 @@ public sealed class DownloadRetry(IBus bus, Operation op, OnlineSite site, TimeS
 		try
 		{
 			// Retries only errors that IsNetworkError accepts; anything else leaves here at once.
-			result = await Folly.RetryAsync(download, IsNetworkError, Attempts, _delay, op.Ct);
+			result = await Retry.RetryAsync(download, IsNetworkError, Attempts, _delay, op.Ct);
 		}
 		catch (Exception e) when (IsNetworkError(e))
 		{

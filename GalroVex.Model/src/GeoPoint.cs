@@ -17,7 +17,7 @@ public sealed record GeoCircle(GeoPoint Center, Quantity Radius)
 	public GeoPoint FindApproximateEdgePoint(Quantity bearing)
 	{
 		var meters = Radius.Meters();
-		var angularDistance = (meters / 6.3710088e+6); // Earth mean radius
+		var angularDistance = meters / GeoPoint.EarthMeanRadiusMeters;
 		var latitude = Center.Latitude + double.RadiansToDegrees(angularDistance * Math.Cos(bearing.Radians()));
 		var longitude = Center.Longitude + 
 			double.RadiansToDegrees(angularDistance * Math.Sin(bearing.Radians()) 

@@ -66,9 +66,7 @@ public partial class FileVersion : ReactiveObject
 
         using var ms = new MemoryStream();
         await stream.CopyToAsync(ms);
-        var b = ms.ToArray();
-        var f = new FileVersion(file.Name, b);
-        return f;
+        return new FileVersion(file.Name, ms.ToArray());
     }
 
     /// <summary>
@@ -77,13 +75,13 @@ public partial class FileVersion : ReactiveObject
     /// </summary>
     public List<FileVersion> Unpack()
     {
-        var l = Gzip.DecompressIfGzip(this);
-        if (!Zip.IsZip(l.Bytes))
+        var decompressed = Gzip.DecompressIfGzip(this);
+        if (!Zip.IsZip(decompressed.Bytes))
         {
-            return [l];
+            return [decompressed];
         }
 
-        return Zip.UnzipActivityFiles(l);
+        return Zip.UnzipActivityFiles(decompressed);
     }
 }
 

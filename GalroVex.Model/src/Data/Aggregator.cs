@@ -36,5 +36,5 @@ public abstract class Aggregator<TAgg>(IEnumerable<TAgg> toAggregate, double tot
     /// Values pass through double, so Max and Min throw on an empty sequence while Sum returns
     /// zero.
     /// </summary>
-    TResult apply<TResult>(Func<TAgg, TResult> getLapValue, Func<IEnumerable<double>, double> func) => func(_toAggregate.Select(l => getLapValue(l).Cast<TResult, double>())).Cast<double, TResult>();
+    TResult apply<TResult>(Func<TAgg, TResult> getValue, Func<IEnumerable<double>, double> func) => func(_toAggregate.Select(l => getValue(l).Cast<TResult, double>())).Cast<double, TResult>();
 }

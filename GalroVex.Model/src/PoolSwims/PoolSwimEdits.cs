@@ -130,8 +130,8 @@ static class PoolSwimEdits
         if (!SplitLength(swim, restStart, first).TryGetValue(out var split, out error)) return error;
 
         // The split changed the lengths, so the piece to activate is found again by its start.
-        var active = atEnd ? rest.Start + first : restStart;
-        return MakeRestsActive(split, [active]);
+        var activeStart = atEnd ? rest.Start + first : restStart;
+        return MakeRestsActive(split, [activeStart]);
     }
 
     /// <summary>Sets the stroke of the given swimming lengths.</summary>
@@ -178,12 +178,12 @@ static class PoolSwimEdits
             var current = result.Laps.FirstOrDefault(l => l.Start == lapStart);
             if (current is null) return "That lap is no longer in the swim.";
 
-            var active = current.ActiveLengths.Count();
-            if (active == 0) return "A rest lap has no active lengths.";
-            if (active == target) return result;
+            var activeCount = current.ActiveLengths.Count();
+            if (activeCount == 0) return "A rest lap has no active lengths.";
+            if (activeCount == target) return result;
             // Each pass changes the active count by one. An edit that fails, such as a split
             // landing inside one second, ends the loop with its message.
-            if (!(active < target ? AddLength(result, current) : RemoveLength(result, current)).TryGetValue(out result, out var error)) return error;
+            if (!(activeCount < target ? AddLength(result, current) : RemoveLength(result, current)).TryGetValue(out result, out var error)) return error;
         }
     }
 
@@ -277,8 +277,8 @@ static class PoolSwimEdits
             var (lap, lengthIndex) = position;
             if (result.Laps[lap].Lengths[lengthIndex] is not T length) return wrongKindError;
 
-            var newLaps = result.Laps[lap].Lengths.SetItem(lengthIndex, change(length));
-            result = Replace(result, lap, result.Laps[lap] with { Lengths = newLaps });
+            var newLengths = result.Laps[lap].Lengths.SetItem(lengthIndex, change(length));
+            result = Replace(result, lap, result.Laps[lap] with { Lengths = newLengths });
             changedLaps.Add(lap);
         }
 

@@ -136,6 +136,6 @@ public abstract record PoolSwimSuggestion(DateTime LengthStart) : IPoolSwimEdit
             .Select(a => a.Duration)
             .ToList();
 
-        return swimDurations.Count < MinLengthsForReference ? (TimeSpan?)null : PoolSwimEdits.FindMedian(swimDurations);
+        return swimDurations.Count < MinLengthsForReference ? null : PoolSwimEdits.FindMedian(swimDurations);
     }
 }

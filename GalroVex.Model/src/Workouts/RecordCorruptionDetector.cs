@@ -64,11 +64,11 @@ namespace GalroVex.Model.Workouts
                 && timestamp != uint.MaxValue
                 && _lastTimestamp != 0)
             {
-                var minorBits = (uint)(timestamp & ushort.MaxValue);
-                var majorBits = _lastTimestamp >> 16;
-                if (minorBits < (_lastTimestamp & ushort.MaxValue))
-                    majorBits += 1;
-                return (majorBits << 16) | minorBits;
+                var lowBits = timestamp & ushort.MaxValue;
+                var highBits = _lastTimestamp >> 16;
+                if (lowBits < (_lastTimestamp & ushort.MaxValue))
+                    highBits += 1;
+                return (highBits << 16) | lowBits;
             }
 
             if (!IsLongBeforeLastTimestamp(timestamp))

@@ -1,6 +1,6 @@
 namespace GalroVex.Model;
 
-public static class Folly
+public static class Retry
 {
 	public static async Task RepeatAsync(Func<bool> callback, TimeSpan duration, int count = 0)
 	{
