@@ -94,18 +94,18 @@ public sealed record ActivityQuery
         var copyResults = workout.Copies.Select(Judge).ToList();
         // Reads as "some copy matched" — a single Match wins over any number of Unknown or NoMatch
         // results from other copies.
-        bool someSetCriterionMatched = false;
+        bool anyCopyMatched = false;
         SummaryFields unknownBits = SummaryFields.None;
         foreach (var r in copyResults)
         {
             switch (r)
             {
-                case MatchResult.Match: someSetCriterionMatched = true; break;
+                case MatchResult.Match: anyCopyMatched = true; break;
                 case MatchResult.Unknown u: unknownBits |= u.Fields; break;
                 default: break; // NoMatch — another copy may match.
             }
         }
-        if (someSetCriterionMatched)
+        if (anyCopyMatched)
         {
             return new MatchResult.Match();
         }

@@ -18,9 +18,8 @@ public static class DeletedOnline
 
         // Only activities at or after the oldest listed start count, since older ones fall outside
         // what the listing covered.
-        var candidates = local
+        return local
             .Where(a => a.FindLink(site)?.Id is { } id && !ids.Contains(id) && a.StartTime >= oldest)
             .ToList();
-        return candidates;
     }
 }

@@ -34,22 +34,20 @@ public abstract record Thumbnail {
 
             // Laps are sorted by start so that offsets never go negative. For example, laps
             // starting at 10:05 and 10:00 give offsets of 5 minutes and 0.
-            var laps1 = laps.OrderBy(l => l.Start).ToList();
-            var first = laps1[0].Start;
+            var sortedLaps = laps.OrderBy(l => l.Start).ToList();
+            var first = sortedLaps[0].Start;
 
-            return new(first, laps1.Select(l => CreateBar(l, first)).ToList());
+            return new(first, sortedLaps.Select(l => CreateBar(l, first)).ToList());
         }
         public bool IsDrawnAsRest(LapBar bar) => bar is LapBar.Rest && MaxMetersPerSecond > 0;
 
         /// <remarks>The result is always between 0 and 1.</remarks>
         public double GetHeightRatio(LapBar bar) {
-            var ratio = bar switch {
+            return bar switch {
                 LapBar.Moving moving => moving.MetersPerSecond / MaxMetersPerSecond,
                 _ when IsDrawnAsRest(bar) => LapBar.RestHeightRatio,
                 _ => 1.0,
             };
-
-            return ratio;
         }
 
         private static LapBar CreateBar(LapSpan lap, DateTime first) {

@@ -21,26 +21,26 @@ public static class GpxTrackpointFields
     /// nine decimals are kept when writing.
     /// </summary>
     public static readonly TrackpointXmlField Latitude = TrackpointXmlField.CreateAttribute("lat",
-        (p, v) => p with { Latitude = v }, p => p.Latitude, "0.#########");
+        (p, v) => p with { Latitude = v }, p => p.Latitude, TrackpointXmlField.Coordinate);
     public static readonly TrackpointXmlField Longitude = TrackpointXmlField.CreateAttribute("lon",
-        (p, v) => p with { Longitude = v }, p => p.Longitude, "0.#########");
+        (p, v) => p with { Longitude = v }, p => p.Longitude, TrackpointXmlField.Coordinate);
     public static readonly TrackpointXmlField Elevation = TrackpointXmlField.CreateNumber([Gpx + "ele"],
-        (p, v) => p with { AltitudeMeters = v }, p => p.AltitudeMeters, "0.###");
+        (p, v) => p with { AltitudeMeters = v }, p => p.AltitudeMeters, TrackpointXmlField.Decimal);
     public static readonly TrackpointXmlField Time = TrackpointXmlField.CreateTime(Gpx + "time");
     public static readonly TrackpointXmlField Temperature = TrackpointXmlField.CreateNumber([.. Tpx, TrackPointExtension + "atemp"],
-        (p, v) => p with { TemperatureCelsius = v }, p => p.TemperatureCelsius, "0.###");
+        (p, v) => p with { TemperatureCelsius = v }, p => p.TemperatureCelsius, TrackpointXmlField.Decimal);
     public static readonly TrackpointXmlField HeartRate = TrackpointXmlField.CreateNumber([.. Tpx, TrackPointExtension + "hr"],
-        (p, v) => p with { HeartRate = v }, p => p.HeartRate, "0");
+        (p, v) => p with { HeartRate = v }, p => p.HeartRate, TrackpointXmlField.Whole);
     public static readonly TrackpointXmlField Cadence = TrackpointXmlField.CreateNumber([.. Tpx, TrackPointExtension + "cad"],
-        (p, v) => p with { CadencePerMinute = v }, p => p.CadencePerMinute, "0");
+        (p, v) => p with { CadencePerMinute = v }, p => p.CadencePerMinute, TrackpointXmlField.Whole);
     public static readonly TrackpointXmlField PowerInWatts = TrackpointXmlField.CreateNumber([Gpx + "extensions", PowerExtension + "PowerInWatts"],
-        (p, v) => p with { PowerWatts = v }, p => p.PowerWatts, "0");
+        (p, v) => p with { PowerWatts = v }, p => p.PowerWatts, TrackpointXmlField.Whole);
     /// <summary>
     /// Both power fields set PowerWatts, so when a point carries both forms the later field in All
     /// decides the value read.
     /// </summary>
     public static readonly TrackpointXmlField PlainPower = TrackpointXmlField.CreateNumber([Gpx + "extensions", Gpx + "power"],
-        (p, v) => p with { PowerWatts = v }, p => p.PowerWatts, "0");
+        (p, v) => p with { PowerWatts = v }, p => p.PowerWatts, TrackpointXmlField.Whole);
 
     /// <summary>
     /// Read fields come after the writable ones so they can fill values from other extension

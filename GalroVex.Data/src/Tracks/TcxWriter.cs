@@ -109,7 +109,7 @@ public static class TcxWriter
     /// never appears.
     /// </summary>
     private static void WriteNumber(XmlWriter w, string name, double value) =>
-        TrackXmlWriter.WriteElement(w, TcxTrackpointFields.Tcx + name, value.ToString("0.###", CultureInfo.InvariantCulture));
+        TrackXmlWriter.WriteElement(w, TcxTrackpointFields.Tcx + name, value.ToString(TrackpointXmlField.Decimal, CultureInfo.InvariantCulture));
 
     /// <summary>An element holding a lone bpm value — average and maximum heart rate share this shape.</summary>
     private static void WriteValue(XmlWriter w, string name, double bpm)

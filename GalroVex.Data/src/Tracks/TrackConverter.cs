@@ -32,13 +32,12 @@ namespace GalroVex.Data.Tracks
             // distance. Reversing the order would fall back to even spacing wherever distances
             // were missing.
             var filled = FillTimes(AddDistances(track));
-            var result = filled.Track;
 
             IReadOnlyList<Recovery> recoveries = filled.Untimed > 0
                 ? [.. track.Recoveries, new Recovery.UntimedPointsLeftOut(filled.Untimed)]
                 : track.Recoveries;
 
-            return new FitConversion(MapFitFile(result, progress), recoveries);
+            return new FitConversion(MapFitFile(filled.Track, progress), recoveries);
         }
 
         internal static Track AddDistances(Track track)
@@ -122,13 +121,13 @@ namespace GalroVex.Data.Tracks
 
             FileIdMesg fileId = new FileIdMesg();
             fileId.SetType(Dynastream.Fit.File.Activity);
-            fileId.SetManufacturer(255);  // development
+            fileId.SetManufacturer(Manufacturer.Development);
             fileId.SetTimeCreated(new Dynastream.Fit.DateTime(start));
 
             DeviceInfoMesg deviceInfo = new DeviceInfoMesg();
             deviceInfo.SetTimestamp(new Dynastream.Fit.DateTime(start));
             deviceInfo.SetDeviceIndex(0);  // device_type == 0 is the creator of the file
-            deviceInfo.SetManufacturer(255);
+            deviceInfo.SetManufacturer(Manufacturer.Development);
             if (!string.IsNullOrWhiteSpace(track.Creator))
                 deviceInfo.SetProductName(track.Creator);
 
@@ -178,8 +177,7 @@ namespace GalroVex.Data.Tracks
                         lapTimer += (float)(segRecords[^1].InstantOfTime() - segRecords[0].InstantOfTime()).TotalSeconds;
                     }
 
-                    LapMesg lapMesg = MapLapMesg(lap.Totals, lapRecords, session.Sport, lapTimer);
-                    sessionLaps.Add(lapMesg);
+                    sessionLaps.Add(MapLapMesg(lap.Totals, lapRecords, session.Sport, lapTimer));
                 }
 
                 // Sessions are never empty because Filter drops empty sessions. The last session
@@ -475,7 +473,7 @@ namespace GalroVex.Data.Tracks
                             .Select(l => l with
                             {
                                 Segments = l.Segments
-                                    .Select(seg => (IReadOnlyList<Trackpoint>)seg
+                                    .Select(seg => seg
                                         .Select(p => map(p, index++))
                                         .OfType<Trackpoint>()
                                         .ToList())
