@@ -26,20 +26,20 @@ namespace GalroVex.Data.Fit
             eventEnd.SetEvent(Dynastream.Fit.Event.Timer);
             eventEnd.SetEventType(EventType.StopDisableAll);
             List<RecordMesg> records = run.Records;
-            List<(Sport Sport, SubSport? SubSport, List<RecordMesg> Records)> boundaries = source.GroupRecordsBySport(records);
+            List<(Sport Sport, SubSport? SubSport, List<RecordMesg> Records)> sportGroups = source.GroupRecordsBySport(records);
             // With fewer than two sport groups the part is not split. Emptying the list makes
             // every later check treat it as one session built from all the records.
-            if (boundaries.Count < 2)
+            if (sportGroups.Count < 2)
             {
-                boundaries = new List<(Sport, SubSport?, List<RecordMesg>)>();
+                sportGroups = new List<(Sport, SubSport?, List<RecordMesg>)>();
             }
             // Boundaries are partStart, the first record instant of each sport group after the
             // first, then partEnd. Three sport groups give four bounds and three sessions. Session
             // i spans bounds[i] to bounds[i + 1].
-            IEnumerable<DateTime> names = new List<DateTime> { partStart }
-                .Concat(boundaries.Skip(1).Select(g => g.Records[0].InstantOfTime()))
-                .Concat(new[] { partEnd });
-            List<DateTime> bounds = names.ToList();
+            List<DateTime> bounds = new List<DateTime> { partStart }
+                .Concat(sportGroups.Skip(1).Select(g => g.Records[0].InstantOfTime()))
+                .Concat(new[] { partEnd })
+                .ToList();
             // Length messages are copied so that renumbering them below leaves the source file's
             // messages untouched.
             List<(DateTime Instant, Mesg Mesg)> timedMessages = source.GetTimedMessages(after, before)
@@ -56,7 +56,7 @@ namespace GalroVex.Data.Fit
             List<LapMesg> laps = new List<LapMesg>();
             for (int i = 0; i < bounds.Count - 1; i++)
             {
-                List<RecordMesg> recs = boundaries.Any() ? boundaries[i].Records : records;
+                List<RecordMesg> recs = sportGroups.Any() ? sportGroups[i].Records : records;
                 SessionMesg session = ReconstructSession(recs, bounds[i], bounds[i + 1]);
                 LapMesg lap = ReconstructLapOrFake(recs, bounds[i], bounds[i + 1]);
                 // Each session holds exactly one lap with the same index, so session i's first lap
@@ -90,12 +90,12 @@ namespace GalroVex.Data.Fit
                     lap.SetFirstLengthIndex((ushort)lengthIndices[0]);
                     lap.SetNumLengths((ushort)lengthIndices.Count);
                 }
-                if (boundaries.Any())
+                if (sportGroups.Any())
                 {
-                    session.SetSport(boundaries[i].Sport);
-                    session.SetSubSport(boundaries[i].SubSport);
-                    lap.SetSport(boundaries[i].Sport);
-                    lap.SetSubSport(boundaries[i].SubSport);
+                    session.SetSport(sportGroups[i].Sport);
+                    session.SetSubSport(sportGroups[i].SubSport);
+                    lap.SetSport(sportGroups[i].Sport);
+                    lap.SetSubSport(sportGroups[i].SubSport);
                 }
                 sessions.Add(session);
                 laps.Add(lap);
@@ -105,7 +105,7 @@ namespace GalroVex.Data.Fit
             // limited to the elapsed time.
             ActivityMesg activity = FitActivity.Reconstruct(partStart, partEnd, localOffset);
             activity.SetNumSessions((ushort)sessions.Count);
-            activity.SetTotalTimerTime((float)sessions.Sum(x => x.GetTotalTimerTime().GetValueOrDefault()));
+            activity.SetTotalTimerTime(sessions.Sum(x => x.GetTotalTimerTime().GetValueOrDefault()));
 
             // Events and sport mesg
             List<Mesg> allMesgs = new List<Mesg>() { fileId };
@@ -124,9 +124,9 @@ namespace GalroVex.Data.Fit
             {
                 allMesgs.Add(profile);
             }
-            if (boundaries.Any())
+            if (sportGroups.Any())
             {
-                foreach ((Sport sport, SubSport? subSport, var _) in boundaries)
+                foreach ((Sport sport, SubSport? subSport, var _) in sportGroups)
                 {
                     SportMesg sportOut = new SportMesg();
                     sportOut.SetSport(sport);
@@ -332,15 +332,15 @@ namespace GalroVex.Data.Fit
             session.SetTimestamp(new Dynastream.Fit.DateTime(laps[laps.Count - 1].End()));
             session.SetEvent(Dynastream.Fit.Event.Lap);
             session.SetEventType(EventType.Stop);
-            LapMesg hasStart = laps.FirstOrDefault(l => l.HasStartPosition());
-            LapMesg hasEnd = laps.LastOrDefault(l => l.HasEndPosition());
-            session.SetStartPositionLat(hasStart?.GetStartPositionLat());
-            session.SetStartPositionLong(hasStart?.GetStartPositionLong());
-            session.SetEndPositionLat(hasEnd?.GetEndPositionLat());
-            session.SetEndPositionLong(hasEnd?.GetEndPositionLong());
-            session.SetTotalElapsedTime((float)laps.Sum(l => l.GetTotalElapsedTime().GetValueOrDefault()));
-            session.SetTotalTimerTime((float)laps.Sum(l => l.GetTotalTimerTime().GetValueOrDefault()));
-            session.SetTotalDistance((float)laps.Sum(l => l.GetTotalDistance().GetValueOrDefault()));
+            LapMesg firstLapWithStart = laps.FirstOrDefault(l => l.HasStartPosition());
+            LapMesg lastLapWithEnd = laps.LastOrDefault(l => l.HasEndPosition());
+            session.SetStartPositionLat(firstLapWithStart?.GetStartPositionLat());
+            session.SetStartPositionLong(firstLapWithStart?.GetStartPositionLong());
+            session.SetEndPositionLat(lastLapWithEnd?.GetEndPositionLat());
+            session.SetEndPositionLong(lastLapWithEnd?.GetEndPositionLong());
+            session.SetTotalElapsedTime(laps.Sum(l => l.GetTotalElapsedTime().GetValueOrDefault()));
+            session.SetTotalTimerTime(laps.Sum(l => l.GetTotalTimerTime().GetValueOrDefault()));
+            session.SetTotalDistance(laps.Sum(l => l.GetTotalDistance().GetValueOrDefault()));
             session.SetSport(laps[0].GetSport());
             session.SetSubSport(laps[0].GetSubSport());
             session.SetTrigger(SessionTrigger.ActivityEnd);

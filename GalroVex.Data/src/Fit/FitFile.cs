@@ -246,7 +246,7 @@ public class FitFile
   public DateTime GetStartTime()
   {
     var fileIdTime = (Messages.FirstOrDefault(mesg => mesg is FileIdMesg) as FileIdMesg)
-      ?.GetField((byte)FileIdMesg.FieldDefNum.TimeCreated)
+      ?.GetField(FileIdMesg.FieldDefNum.TimeCreated)
       ?.GetAbsoluteTime(0);
     DateTime? lastRecordTime = Records.LastOrDefault()?.InstantOfTime();
     // Time created is used only when it does not fall after the last record; otherwise it is
@@ -861,7 +861,7 @@ public class FitFile
           // Apps are matched by application and developer ids, not by index, since the same index
           // can stand for different apps in different files.
           DeveloperDataIdMesg match = kept.FirstOrDefault(k => GetAppKey(k) == GetAppKey(id));
-          byte? desired = !kept.Any(k => (int?)k.GetDeveloperDataIndex() == index) ? index : null;
+          byte? desired = !kept.Any(k => k.GetDeveloperDataIndex() == index) ? index : null;
           byte renumbered = (match?.GetDeveloperDataIndex() ?? desired ?? FindFreeDeveloperDataIndex(kept));
           id.SetDeveloperDataIndex(renumbered);
 
@@ -890,7 +890,7 @@ public class FitFile
   private static byte FindFreeDeveloperDataIndex(List<DeveloperDataIdMesg> kept)
   {
     // Range(0, 255) covers 0 to 254; First throws if all are taken.
-    return (byte)Enumerable.Range(0, 255).First(i => kept.All(k => (int?)k.GetDeveloperDataIndex() != i));
+    return (byte)Enumerable.Range(0, 255).First(i => kept.All(k => k.GetDeveloperDataIndex() != i));
   }
 
   private void RenumberDeveloperFields(Dictionary<byte, byte> indexes)
@@ -1192,7 +1192,7 @@ public class FitFile
   private long? GetPositionLocalOffset()
   {
     (double Latitude, double Longitude)? position = Records.Where(r => r.HasPosition())
-      .Select(r => ((double Latitude, double Longitude)?)((double)r.GetPositionLat().Value.ToDegrees(), (double)r.GetPositionLong().Value.ToDegrees()))
+      .Select(r => ((double Latitude, double Longitude)?)(r.GetPositionLat().Value.ToDegrees(), r.GetPositionLong().Value.ToDegrees()))
       .FirstOrDefault(p => IsOnEarth(p.Value));
     return position is not { } p || TimeZoneFinder.Find(p.Latitude, p.Longitude) is not { } zone ? null : GetTimeZoneOffset(zone);
   }

@@ -110,9 +110,9 @@ public class CleanUpDataEdit(FitFile fit, SensorField field, Cleanup cleanup, Re
     public IReadOnlyDictionary<int, double> ComputeChanges()
     {
         var records = fit.Records;
-        var errors = new Dictionary<int, double>();
+        var changes = new Dictionary<int, double>();
         if (records.Count == 0)
-            return errors;
+            return changes;
         var times = records.Select(_ => _.InstantOfTime()).ToList();
         var runs = NumberRuns(times);
         var first = range?.First ?? 0;
@@ -120,7 +120,7 @@ public class CleanUpDataEdit(FitFile fit, SensorField field, Cleanup cleanup, Re
         // range.
         var last = Math.Min(range?.Last ?? records.Count - 1, records.Count - 1);
 
-        Func<int, double, double?> f = cleanup switch
+        Func<int, double, double?> computeValue = cleanup switch
         {
             Cleanup.RemoveSpikes => (i, value) =>
                 Despike(value, FindNeighbors(i, SpikeHalfWindow, times, runs)),
@@ -139,18 +139,18 @@ public class CleanUpDataEdit(FitFile fit, SensorField field, Cleanup cleanup, Re
             // Records lacking the field are skipped and never get a value.
             if (records[i].ReadValue(field) is not { } original) continue;
             {
-                if (f(i, original) is not { } v) continue;
+                if (computeValue(i, original) is not { } v) continue;
                 {
                     var newValue = Math.Round(v, _accessor.Decimals);
                     // Comparing rounded values keeps changes below the field's precision out of
                     // the result.
                     if (newValue != Math.Round(original, _accessor.Decimals))
-                        errors[i] = newValue;
+                        changes[i] = newValue;
                 }
             }
         }
 
-        return errors;
+        return changes;
     }
 
     /// <summary>
@@ -200,14 +200,14 @@ public class CleanUpDataEdit(FitFile fit, SensorField field, Cleanup cleanup, Re
         (List<double> prev, List<double> next) neighbors) =>
         neighbors.prev
             .Concat(neighbors.next)
-            .ToList() is { Count: >= MinSpikeNeighbors } sorted
+            .ToList() is { Count: >= MinSpikeNeighbors } neighborValues
         && new[] { neighbors.prev, neighbors.next }
             .Where(s => s.Count >= MinSideNeighbors)
             .Select(CalculateMedian)
-            .ToList() is { Count: > 0 } ratios
-        && (ratios.All(_ => value > _accessor.SpikeRatio * _)
-            || _accessor.HasDropouts && ratios.All(_ => value < DropoutRatio * _))
-            ? CalculateMedian(sorted)
+            .ToList() is { Count: > 0 } sideMedians
+        && (sideMedians.All(_ => value > _accessor.SpikeRatio * _)
+            || _accessor.HasDropouts && sideMedians.All(_ => value < DropoutRatio * _))
+            ? CalculateMedian(neighborValues)
             : null;
 
     private (List<double> prev, List<double> next) FindNeighbors(int i, TimeSpan halfWindow,

@@ -119,7 +119,7 @@ namespace GalroVex.Data.Fit.Edits
         public static List<SetMesg> FindRestSetsWithWeightRepetitionsOrCategory(FitFile f)
         {
             return f.Get<SetMesg>()
-                .Where(set => set.GetSetType() == (byte)SetType.Rest)
+                .Where(set => set.GetSetType() == SetType.Rest)
                 .Where(set => RestSetFieldNums.Any(num => set.GetNumFieldValues(num) > 0))
                 .ToList();
         }
@@ -159,7 +159,7 @@ namespace GalroVex.Data.Fit.Edits
                 // A split with no type, no start or no end cannot be ordered against the others,
                 // so it is flagged as invalid straight away.
                 if (split.GetSplitType() is { } splitType
-                    && (start = split.GetFieldValue((byte)9)) != null
+                    && (start = split.GetFieldValue(9)) != null
                     && (end = split.GetFieldValue(SplitEndTimeFieldNum)) != null)
                 {
                     type = splitType;

@@ -142,7 +142,7 @@ public class RemoveRecordsEdit : IGalroVex
         int endOfHrv = next == null ? mesgsAfterRemoved.Count : mesgsAfterRemoved.IndexOf(next);
         fit.RemoveAll(mesgsAfterRemoved.Take(endOfHrv)
                                        .Skip(mesgsAfterRemoved.IndexOf(firstRemoved))
-                                       .Where(m => m.Num == (ushort)MesgNum.Hrv)
+                                       .Where(m => m.Num == MesgNum.Hrv)
             );
     }
 

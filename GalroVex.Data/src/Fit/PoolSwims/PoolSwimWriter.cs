@@ -113,24 +113,24 @@ public static class PoolSwimWriter
             case SwimLength.Active active:
                 mesg.SetLengthType(LengthType.Active);
                 mesg.SetAvgSpeed((float)active.GetSpeed(pool));
-                SetOrRemove(mesg, (byte)LengthMesg.FieldDefNum.TotalStrokes, active.StrokeCount is { } strokes
+                SetOrRemove(mesg, LengthMesg.FieldDefNum.TotalStrokes, active.StrokeCount is { } strokes
                     ? (ushort)strokes
                     : null);
                 // Strokes per minute. For example, 20 strokes in 30 s gives 40. A zero duration
                 // drops the field instead of dividing by zero.
-                SetOrRemove(mesg, (byte)LengthMesg.FieldDefNum.AvgSwimmingCadence, active.StrokeCount is { } strokes2 &&
+                SetOrRemove(mesg, LengthMesg.FieldDefNum.AvgSwimmingCadence, active.StrokeCount is { } strokeCount &&
                     active.Duration > TimeSpan.Zero
-                    ? (byte)Math.Round(strokes2 * 60 / active.Duration.TotalSeconds)
+                    ? (byte)Math.Round(strokeCount * 60 / active.Duration.TotalSeconds)
                     : null);
-                SetOrRemove(mesg, (byte)LengthMesg.FieldDefNum.SwimStroke,
+                SetOrRemove(mesg, LengthMesg.FieldDefNum.SwimStroke,
                     active.Stroke is { } stroke ? (byte)PoolSwimReader.ToSwimStroke(stroke) : null);
                 break;
             case SwimLength.Rest:
                 mesg.SetLengthType(LengthType.Idle);
-                SetOrRemove(mesg, (byte)LengthMesg.FieldDefNum.AvgSpeed, null);
-                SetOrRemove(mesg, (byte)LengthMesg.FieldDefNum.TotalStrokes, null);
-                SetOrRemove(mesg, (byte)LengthMesg.FieldDefNum.AvgSwimmingCadence, null);
-                SetOrRemove(mesg, (byte)LengthMesg.FieldDefNum.SwimStroke, null);
+                SetOrRemove(mesg, LengthMesg.FieldDefNum.AvgSpeed, null);
+                SetOrRemove(mesg, LengthMesg.FieldDefNum.TotalStrokes, null);
+                SetOrRemove(mesg, LengthMesg.FieldDefNum.AvgSwimmingCadence, null);
+                SetOrRemove(mesg, LengthMesg.FieldDefNum.SwimStroke, null);
                 break;
         }
 
@@ -154,20 +154,19 @@ public static class PoolSwimWriter
         var distance = lap.GetDistanceMeters(pool);
         var timer = PoolSwimTimer.GetTimerTime(fit, lap, source).TotalSeconds;
         var duration = active.Sum(a => a.Duration.TotalSeconds);
-        var strokes = lap.StrokeCount;
         mesg.SetNumLengths((ushort)lap.Lengths.Count);
         mesg.SetNumActiveLengths((ushort)active.Count);
         mesg.SetTotalDistance((float)distance);
         // Average speed uses lap timer time. Maximum speed is that of the fastest active length,
         // or 0 when there are none.
         SetSpeeds(mesg, timer > 0 ? distance / timer : 0, active.Select(a => a.GetSpeed(pool)).DefaultIfEmpty(0).Max());
-        if (strokes is { } active2)
+        if (lap.StrokeCount is { } strokeCount)
         {
-            mesg.SetTotalStrokes((uint)active2);
+            mesg.SetTotalStrokes((uint)strokeCount);
             // Cadence is only written where the lap already carried it, and it is based on active
             // swimming time only.
             if (mesg.GetAvgCadence() is not null && duration > 0)
-                mesg.SetAvgCadence((byte)Math.Round(active2 * 60 / duration));
+                mesg.SetAvgCadence((byte)Math.Round(strokeCount * 60 / duration));
         }
         else
         {
@@ -197,14 +196,14 @@ public static class PoolSwimWriter
             mesg.SetPoolLengthUnit(swim.Pool.Unit == Units.Unit.Yard ? DisplayMeasure.Statute : DisplayMeasure.Metric);
         }
 
-        SetIfPresent(mesg, (byte)SessionMesg.FieldDefNum.NumLengths, (ushort)laps.Sum(l => l.GetNumLengths() ?? 0));
-        SetIfPresent(mesg, (byte)SessionMesg.FieldDefNum.NumActiveLengths,
+        SetIfPresent(mesg, SessionMesg.FieldDefNum.NumLengths, (ushort)laps.Sum(l => l.GetNumLengths() ?? 0));
+        SetIfPresent(mesg, SessionMesg.FieldDefNum.NumActiveLengths,
             (ushort)laps.Sum(l => l.GetNumActiveLengths() ?? 0));
-        SetIfPresent(mesg, (byte)SessionMesg.FieldDefNum.TotalDistance, (float)distance);
+        SetIfPresent(mesg, SessionMesg.FieldDefNum.TotalDistance, (float)distance);
         // Total cycles are set only when some lap has a stroke count, so a missing count does not
         // become zero.
         if (laps.Any(l => l.GetTotalStrokes() is not null))
-            SetIfPresent(mesg, (byte)SessionMesg.FieldDefNum.TotalCycles,
+            SetIfPresent(mesg, SessionMesg.FieldDefNum.TotalCycles,
                 (uint)laps.Sum(l => (long)(l.GetTotalStrokes() ?? 0)));
         SetSpeeds(mesg, seconds > 0 ? distance / seconds : 0,
             swim.ActiveLengths.Select(a => a.GetSpeed(swim.Pool)).DefaultIfEmpty(0).Max());

@@ -127,10 +127,10 @@ internal static class FitSdkValidator
         var firstMsg = fit.Events
             .OfType<MesgEventArgs>()
             .Select(e => e.mesg)
-            .Where(m => m.Num != 105)
+            .Where(m => m.Num != MesgNum.Pad)
             .FirstOrDefault();
 
-        return BuildRequired(name, firstMsg?.Num == (ushort)MesgNum.FileId ? SdkStatus.Passed : SdkStatus.Failed);
+        return BuildRequired(name, firstMsg?.Num == MesgNum.FileId ? SdkStatus.Passed : SdkStatus.Failed);
     }
 
     public static FitSdkValidationResult? ValidateFileIdType(FitFile fit, string name)
@@ -140,7 +140,7 @@ internal static class FitSdkValidator
 
         // The raw value is narrowed to byte before becoming a File. A missing value stays null,
         // and it is formatted into the failure text.
-        var file = GetLong(mesg, (byte)FileIdMesg.FieldDefNum.Type) is { } raw ? (Dynastream.Fit.File?)(byte)raw : null;
+        var file = GetLong(mesg, FileIdMesg.FieldDefNum.Type) is { } raw ? (Dynastream.Fit.File?)(byte)raw : null;
         return file == Dynastream.Fit.File.Activity
             ? BuildRequired(name, SdkStatus.Passed)
             : BuildRequired(name, SdkStatus.Failed,
@@ -152,7 +152,7 @@ internal static class FitSdkValidator
         var mesg = fit.Get<FileIdMesg>().FirstOrDefault();
         if (mesg == null) return null;
 
-        if (GetLong(mesg, (byte)FileIdMesg.FieldDefNum.Manufacturer) is not { } id)
+        if (GetLong(mesg, FileIdMesg.FieldDefNum.Manufacturer) is not { } id)
             return BuildRequired(name, SdkStatus.Failed, "Manufacturer Id is null.");
 
         // The id is narrowed to ushort before lookup, matching the type of the constants collected
@@ -167,7 +167,7 @@ internal static class FitSdkValidator
         var mesg = fit.Get<FileIdMesg>().FirstOrDefault();
         if (mesg == null) return null;
 
-        return !IsNull(mesg, (byte)FileIdMesg.FieldDefNum.TimeCreated)
+        return !IsNull(mesg, FileIdMesg.FieldDefNum.TimeCreated)
             ? BuildRequired(name, SdkStatus.Passed)
             : BuildRequired(name, SdkStatus.Failed, "Time Created is null.");
     }
@@ -194,7 +194,7 @@ internal static class FitSdkValidator
         var mesg = fit.Get<ActivityMesg>().FirstOrDefault();
         if (mesg == null) return null;
 
-        if (GetLong(mesg, (byte)ActivityMesg.FieldDefNum.LocalTimestamp) is not { } localTs)
+        if (GetLong(mesg, ActivityMesg.FieldDefNum.LocalTimestamp) is not { } localTs)
             return BuildRequired(name, SdkStatus.Failed, "Local Timestamp is null.");
 
         if (GetLong(mesg, TimestampNum) is not { } ts)
@@ -215,7 +215,7 @@ internal static class FitSdkValidator
         return ValidateFieldSum(name, activity, fit.Get<SessionMesg>(),
             totalName: "Activity", partName: "Session",
             field: "total_timer_time",
-            totalNum: (byte)ActivityMesg.FieldDefNum.TotalTimerTime, partNum: 8);
+            totalNum: ActivityMesg.FieldDefNum.TotalTimerTime, partNum: 8);
     }
 
     public static FitSdkValidationResult? ValidateActivitySessionCount(FitFile fit, string name)
@@ -223,7 +223,7 @@ internal static class FitSdkValidator
         var mesg = fit.Get<ActivityMesg>().FirstOrDefault();
         if (mesg == null) return null;
 
-        if (GetLong(mesg, (byte)ActivityMesg.FieldDefNum.NumSessions) is not { } count)
+        if (GetLong(mesg, ActivityMesg.FieldDefNum.NumSessions) is not { } count)
             return BuildOptional(name, SdkStatus.Warning, "Num Sessions is null.");
 
         // Comparison is against the count of session messages actually decoded, not any other
@@ -315,7 +315,7 @@ internal static class FitSdkValidator
 
     public static FitSdkValidationResult? ValidateSessionTotalTimerTime(FitFile fit, string name) =>
         ValidateSessionSum(fit, name, field: "total_timer_time",
-            sessionNum: 8, lapNum: (byte)LapMesg.FieldDefNum.TotalTimerTime);
+            sessionNum: 8, lapNum: LapMesg.FieldDefNum.TotalTimerTime);
 
     public static FitSdkValidationResult? ValidateSessionTotalElapsedTime(FitFile fit, string name) =>
         ValidateSessionSum(fit, name, field: "total_elapsed_time",
@@ -480,12 +480,12 @@ internal static class FitSdkValidator
         var mesgs = fit.Get<DeviceInfoMesg>();
         if (mesgs.Count == 0) return BuildRequired(name, SdkStatus.Skipped);
 
-        if (mesgs.Any(m => IsNull(m, 0)))
+        if (mesgs.Any(m => IsNull(m, DeviceInfoMesg.FieldDefNum.DeviceIndex)))
             return BuildRequired(name, SdkStatus.Failed,
                 "One or more Device Info messages contain a null Device Index value.");
 
         // A device index value of 0 is the one this check accepts as the creator.
-        return mesgs.Any(m => GetLong(m, 0) == 0)
+        return mesgs.Any(m => GetLong(m, DeviceInfoMesg.FieldDefNum.DeviceIndex) == 0)
             ? BuildRequired(name, SdkStatus.Passed)
             : BuildRequired(name, SdkStatus.Failed,
                 "At least one Device Info message Device Index field needs to be set to Creator.");

@@ -361,7 +361,7 @@ public static class ValidationCatalog
     /// </summary>
     private static IReadOnlyList<Validator.GalroVex> BuildGalroVexValidations()
     {
-        var gaps = new List<Validator.GalroVex>
+        var validations = new List<Validator.GalroVex>
         {
             new(
                 "Gaps",
@@ -371,20 +371,20 @@ public static class ValidationCatalog
 
         // Each spike check has its own CleanUpData remediation for its field, and the lambda
         // captures f, so each validation checks only its own sensor.
-        gaps.AddRange(Enum.GetValues<SensorField>().Select(f => new Validator.GalroVex(
+        validations.AddRange(Enum.GetValues<SensorField>().Select(f => new Validator.GalroVex(
             "Spikes and dropouts: " + f.GetName(),
             new ValidationFailureRemediation.CleanUpData(f),
             fit => GalroVexValidator.ValidateSpikes(fit, f))));
 
         // Missing-data checks have no remediation, because data that was never recorded cannot be
         // made up.
-        gaps.AddRange(Enum.GetValues<SensorField>().Select(f => new Validator.GalroVex(
+        validations.AddRange(Enum.GetValues<SensorField>().Select(f => new Validator.GalroVex(
             "Missing data: " + f.GetName(),
             null,
             fit => GalroVexValidator.ValidateMissing(fit, f))));
 
         // Collecting into a new array means callers receive a list that this builder no longer
         // holds.
-        return [.. gaps];
+        return [.. validations];
     }
 }
