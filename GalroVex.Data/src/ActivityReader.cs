@@ -90,11 +90,11 @@ public static class ActivityReader
         using var ms = new MemoryStream(bytes);
         // Decoding only the first batch of messages is enough to reach the session start without
         // reading the whole file.
-        if (!new Reader().TryGetDecoder(ms, out var hold, out var decoder))
+        if (!new Reader().TryGetDecoder(ms, out var files, out var decoder))
             return null;
 
         await Reader.ReadSomeAsync(ms, decoder, MessagesPerStep).AnyContext();
-        return hold.FirstOrDefault() is { } first ? GetStartTimeOrNull(first) : null;
+        return files.FirstOrDefault() is { } first ? GetStartTimeOrNull(first) : null;
     }
 
     static DateTime? GetStartTimeOrNull(FitFile fit)
@@ -110,7 +110,7 @@ public static class ActivityReader
         using var ms = new MemoryStream(bytes);
 
         // Bad file
-        if (!new Reader().TryGetDecoder(ms, out var hold, out var decoder))
+        if (!new Reader().TryGetDecoder(ms, out var files, out var decoder))
             return new ReadFailure.Unreadable(FileFormat.Fit, "The file is not a FIT file.");
 
         // Progress runs from 0 to 100 as a percentage of the stream consumed.
@@ -143,12 +143,12 @@ public static class ActivityReader
             // The partial result is still completed to 100 and carries a ReadStopped recovery
             // after the decoder's own recoveries.
             progress?.Report(100);
-            return new ActivityRead(join(hold), FileFormat.Fit,
+            return new ActivityRead(join(files), FileFormat.Fit,
                 [.. decoder.Recoveries, new Recovery.ReadStopped(e.Message)]);
         }
 
         progress?.Report(100);
-        return new ActivityRead(join(hold), FileFormat.Fit, [.. decoder.Recoveries]);
+        return new ActivityRead(join(files), FileFormat.Fit, [.. decoder.Recoveries]);
     }
 
     /// <summary>

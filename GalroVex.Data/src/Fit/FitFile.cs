@@ -604,54 +604,54 @@ public class FitFile
       .DistinctBy(d => d.GetDeveloperDataIndex());
     IEnumerable<FieldDescriptionMesg> fieldDescriptions = sorted.SelectMany(f => f.Get<FieldDescriptionMesg>())
       .DistinctBy(d => (d.GetDeveloperDataIndex(), d.GetFieldDefinitionNumber()));
-    var act = new FitFile();
-    var add = new List<Mesg> { fileId };
+    var merged = new FitFile();
+    var mesgs = new List<Mesg> { fileId };
     if (fileCreator != null)
     {
-      add.Add(fileCreator);
+      mesgs.Add(fileCreator);
     }
 
     if (deviceSettings != null)
     {
-      add.Add(deviceSettings);
+      mesgs.Add(deviceSettings);
     }
 
     if (userProfile != null)
     {
-      add.Add(userProfile);
+      mesgs.Add(userProfile);
     }
 
     if (sportMesg != null)
     {
-      add.Add(sportMesg);
+      mesgs.Add(sportMesg);
     }
 
     if (zonesTarget != null)
     {
-      add.Add(zonesTarget);
+      mesgs.Add(zonesTarget);
     }
 
     if (workoutSource != null)
     {
-      add.AddRange(workoutSource.Get<WorkoutMesg>());
-      add.AddRange(workoutSource.Get<WorkoutStepMesg>());
+      mesgs.AddRange(workoutSource.Get<WorkoutMesg>());
+      mesgs.AddRange(workoutSource.Get<WorkoutStepMesg>());
     }
 
-    add.AddRange(developerIds);
-    add.AddRange(fieldDescriptions);
-    add.AddRange(deviceInfos);
-    add.Add(session);
-    add.AddRange(messages);
-    add.AddRange(laps);
-    add.Add(activity);
+    mesgs.AddRange(developerIds);
+    mesgs.AddRange(fieldDescriptions);
+    mesgs.AddRange(deviceInfos);
+    mesgs.Add(session);
+    mesgs.AddRange(messages);
+    mesgs.AddRange(laps);
+    mesgs.Add(activity);
     // Add writes a definition before each message, so the merged file needs no separate definition
     // pass.
-    foreach (Mesg m in add)
+    foreach (Mesg m in mesgs)
     {
-      act.Add(m);
+      merged.Add(m);
     }
 
-    return act;
+    return merged;
   }
 
   public static FitFile Chain(IReadOnlyList<FitFile> files)
@@ -662,29 +662,29 @@ public class FitFile
       return files[0];
     }
 
-    List<FitFile> sorted = files.Select(f => new FitFile(f)).ToList();
-    NumberLengths(sorted);
-    NumberDeveloperData(sorted);
-    var lap = 0;
+    List<FitFile> copies = files.Select(f => new FitFile(f)).ToList();
+    NumberLengths(copies);
+    NumberDeveloperData(copies);
+    var lapOffset = 0;
     // Each file's first lap index is moved up by the laps of the files before it so it still
     // points at its own laps once they are concatenated.
-    foreach (FitFile f in sorted)
+    foreach (FitFile f in copies)
     {
       foreach (SessionMesg s in f.Sessions)
       {
         if (s.GetFirstLapIndex() is { } i)
         {
-          s.SetFirstLapIndex((ushort)(i + lap));
+          s.SetFirstLapIndex((ushort)(i + lapOffset));
         }
       }
 
-      lap += f.Laps.Count;
+      lapOffset += f.Laps.Count;
     }
 
-    ActivityMesg activity = sorted.SelectMany(p => p.Get<ActivityMesg>()).LastOrDefault();
+    ActivityMesg activity = copies.SelectMany(p => p.Get<ActivityMesg>()).LastOrDefault();
     // Only the first file's file id and creator and the last activity are kept; definitions,
     // developer descriptions and all other messages pass through.
-    var merged = new FitFile(sorted.SelectMany((p, i) =>
+    var merged = new FitFile(copies.SelectMany((p, i) =>
       p.Events.Where(e => e is not MesgEventArgs args || args.mesg switch
       {
         FileIdMesg or FileCreatorMesg => i == 0,
@@ -1061,13 +1061,13 @@ public class FitFile
 
   public List<FitFile> SplitByLap()
   {
-    List<DateTime> first = Get<LapMesg>().Select(lap => lap.Start()).Order().ToList();
+    List<DateTime> lapStarts = Get<LapMesg>().Select(lap => lap.Start()).Order().ToList();
     var bounds = new List<DateTime> { DateTime.MinValue };
     // The first lap's start is replaced by MinValue so records before it fall into the first part,
     // and the last part runs to MaxValue.
-    bounds.AddRange(first.Skip(1));
+    bounds.AddRange(lapStarts.Skip(1));
     bounds.Add(DateTime.MaxValue);
-    return first.Select((_, i) => ExtractPart(bounds[i], bounds[i + 1])).ToList();
+    return lapStarts.Select((_, i) => ExtractPart(bounds[i], bounds[i + 1])).ToList();
   }
 
   private List<RecordMesg> GetRecords(DateTime start, DateTime end)

@@ -10,17 +10,17 @@ namespace GalroVex.Data.Fit;
 /// </summary>
 public class Reader
 {
-    private readonly List<FitFile> _hold = [];
+    private readonly List<FitFile> _files = [];
     private FitFile? _current;
 
     /// <summary>
     /// False when the stream's bytes are not a FIT file. Otherwise the decoder is ready and
-    /// <paramref name="hold"/> fills with the files as they are decoded; the stream is left at its
+    /// <paramref name="files"/> fills as they are decoded; the stream is left at its
     /// start, and <see cref="ReadSomeAsync"/> moves it along with the decoder.
     /// </summary>
-    public bool TryGetDecoder(Stream stream, out List<FitFile> hold, out FitDecoder decoder)
+    public bool TryGetDecoder(Stream stream, out List<FitFile> files, out FitDecoder decoder)
     {
-        hold = _hold;
+        files = _files;
         stream.Position = 0;
         var bytes = stream.ReadAllBytes();
         stream.Position = 0;
@@ -37,7 +37,7 @@ public class Reader
         // The next file starts with the next event, so no empty file trails the last one.
         decoder.FitFileRead += () => _current = null;
         _current = new FitFile();
-        _hold.Add(_current);
+        _files.Add(_current);
         return true;
     }
 
@@ -46,7 +46,7 @@ public class Reader
         if (_current == null)
         {
             _current = new FitFile();
-            _hold.Add(_current);
+            _files.Add(_current);
         }
 
         return _current;

@@ -119,15 +119,15 @@ public class BackfillRepairEdit(FitFile fit, string fileName, TimeZoneInfo timeZ
     private static List<T> KeepValidSummaries<T>(FitFile f, List<T> summaries, TimeRange recordRange) where T : Mesg, ISummaryMesg
     {
         List<T> kept = [];
-        bool last = false;
+        bool lastKeptEndsAtTimestamp = false;
         foreach (T summary in summaries.OrderBy(s => s.Start()))
         {
             // remembered before it can be extended to meet a breakaway one's timestamp
-            bool extended = EndsAtItsTimestamp(summary);
+            bool endsAtTimestamp = EndsAtItsTimestamp(summary);
             // Dropped when implausible, or when it ends no later than the last kept one and either
             // shares its start or that one ended at its own timestamp; a duplicate or a shorter
             // copy inside a kept summary is removed this way.
-            if (!IsPlausible(summary, recordRange) || (kept.Any() && GetEnd(summary) <= kept[^1].End() && (summary.Start() == kept[^1].Start() || last)))
+            if (!IsPlausible(summary, recordRange) || (kept.Any() && GetEnd(summary) <= kept[^1].End() && (summary.Start() == kept[^1].Start() || lastKeptEndsAtTimestamp)))
             {
                 f.Remove(summary);
             }
@@ -144,7 +144,7 @@ public class BackfillRepairEdit(FitFile fit, string fileName, TimeZoneInfo timeZ
                     kept[^1].SetTimestamp(summary.GetStartTime());
                 }
                 kept.Add(summary);
-                last = extended;
+                lastKeptEndsAtTimestamp = endsAtTimestamp;
             }
         }
         return kept;
@@ -411,10 +411,10 @@ public class BackfillRepairEdit(FitFile fit, string fileName, TimeZoneInfo timeZ
 
     private static void SetTimeRangeWhenOff(ISummaryMesg summary, TimeRange range)
     {
-        bool start = summary.Start() < range.From || (summary.Start() - range.From) > AlignTolerance;
+        bool startIsOff = summary.Start() < range.From || (summary.Start() - range.From) > AlignTolerance;
         // A missing elapsed time always forces the range to be written.
-        bool end = summary.GetTotalElapsedTime() == null || (summary.End() - range.To).Duration() > AlignTolerance || (summary.GetElapsedEnd() - range.To).Duration() > AlignTolerance;
-        if (start || end)
+        bool endIsOff = summary.GetTotalElapsedTime() == null || (summary.End() - range.To).Duration() > AlignTolerance || (summary.GetElapsedEnd() - range.To).Duration() > AlignTolerance;
+        if (startIsOff || endIsOff)
         {
             summary.SetTimeRangeAndClampTimerTime(range);
         }

@@ -26,8 +26,7 @@ namespace GalroVex.Data.Fit.Edits
         {
             ReadOnlyCollection<RecordMesg> records = _fit.Records;
             // Math.Max keeps the range empty when there are no records.
-            IEnumerable<int> normalized = Enumerable.Range(0, Math.Max(0, records.Count - 1));
-            foreach (int i in normalized)
+            foreach (int i in Enumerable.Range(0, Math.Max(0, records.Count - 1)))
             {
                 DateTime earlier = records[i].InstantOfTime();
                 DateTime later = records[i + 1].InstantOfTime();

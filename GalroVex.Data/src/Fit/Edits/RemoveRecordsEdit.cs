@@ -138,10 +138,10 @@ public class RemoveRecordsEdit : IGalroVex
         // Message order of the whole file. HRV messages from the first removed record up to, but
         // not including, the next kept record are dropped; with no next record they are dropped to
         // the end of the file.
-        List<Mesg> mesgsAfterRemoved = fit.Events.OfType<MesgEventArgs>().Select(e => e.mesg).ToList();
-        int endOfHrv = next == null ? mesgsAfterRemoved.Count : mesgsAfterRemoved.IndexOf(next);
-        fit.RemoveAll(mesgsAfterRemoved.Take(endOfHrv)
-                                       .Skip(mesgsAfterRemoved.IndexOf(firstRemoved))
+        List<Mesg> mesgsInOrder = fit.Events.OfType<MesgEventArgs>().Select(e => e.mesg).ToList();
+        int endOfHrv = next == null ? mesgsInOrder.Count : mesgsInOrder.IndexOf(next);
+        fit.RemoveAll(mesgsInOrder.Take(endOfHrv)
+                                       .Skip(mesgsInOrder.IndexOf(firstRemoved))
                                        .Where(m => m.Num == MesgNum.Hrv)
             );
     }
@@ -188,11 +188,11 @@ public class RemoveRecordsEdit : IGalroVex
 
     static IEnumerable<LengthMesg> GetLengths(LapMesg lap, List<LengthMesg> lengths)
     {
-        if (lap.GetFirstLengthIndex() is not { } first || lap.GetNumLengths() is not { } length) {
+        if (lap.GetFirstLengthIndex() is not { } first || lap.GetNumLengths() is not { } numLengths) {
             return [];
         }
 
-        return lengths.Skip(first).Take(length);
+        return lengths.Skip(first).Take(numLengths);
     }
 
     static void SubtractLengths(Mesg lapOrSession, IReadOnlyCollection<LengthMesg> removed)

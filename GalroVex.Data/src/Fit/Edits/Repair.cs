@@ -29,15 +29,15 @@ namespace GalroVex.Data.Fit.Edits
             using MemoryStream stream = new();
 
             def.Write(stream);
-            long m = stream.Position;
+            long dataHeaderPosition = stream.Position;
             mesg.Write(stream, def);
 
-            byte[] b = stream.ToArray();
+            byte[] bytes = stream.ToArray();
             // Clears the data header byte, which carries the local message number, so only content
             // is compared.
-            b[m] = 0;
+            bytes[dataHeaderPosition] = 0;
 
-            return Convert.ToBase64String(b);
+            return Convert.ToBase64String(bytes);
         }
 
         /// <summary>

@@ -137,7 +137,7 @@ public sealed record LapLayout
     /// </summary>
     private bool TryMoveRun(FitFile fit, int first, int last)
     {
-        var laps = fit.Laps.Count;
+        var lapCountBefore = fit.Laps.Count;
 
         // Lap start i is lap index i + 1, and lap index first is the lap before the run. That lap,
         // the moved laps, and the lap after the last moved one are merged.
@@ -145,7 +145,7 @@ public sealed record LapLayout
 
         // A merge of k + 1 laps should remove exactly k of them; any other count means the merge
         // did not take.
-        if (fit.Laps.Count != laps - (last - first + 1))
+        if (fit.Laps.Count != lapCountBefore - (last - first + 1))
             return false;
 
         for (var lapStart = first; lapStart <= last; lapStart++)

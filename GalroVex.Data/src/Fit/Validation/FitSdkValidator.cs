@@ -12,8 +12,9 @@ internal static class FitSdkValidator
     private const byte MessageIndexNum = 254;
 
     /// <summary>
-    /// Local time offset bounds in seconds: -12 h is -43200 and +14 h is 50400. Line 175 checks
-    /// local_timestamp - timestamp against them, inclusive at both ends.
+    /// Local time offset bounds in seconds: -12 h is -43200 and +14 h is 50400.
+    /// ValidateActivityLocalTimestamp checks local_timestamp - timestamp against them, inclusive at
+    /// both ends.
     /// </summary>
     private const long MinLocalOffset = -12 * 3600;
     private const long MaxLocalOffset = 14 * 3600;
@@ -501,7 +502,7 @@ internal static class FitSdkValidator
                 "One or more Device Info messages contain a null Manufacturer Id.");
 
         // The null check above guarantees the value exists. It is narrowed to ushort for the
-        // lookup, as on line 131.
+        // lookup, as in ValidateFileIdManufacturer.
         return mesgs.Any(m => !KnownManufacturers.Contains((ushort)GetLong(m, 2)!.Value))
             ? BuildOptional(name, SdkStatus.Warning,
                 "One or more Device Info messages contain an unknown Manufacturer Id.")

@@ -14,9 +14,8 @@ public abstract record Validator(string Name, ValidationFailureRemediation Remed
 
 	public bool AppliesTo(global::GalroVex.Model.FileFormat format)
 	{
-		Validator validator = this;
 		// Decode and GalroVex checks run on every format; FIT SDK and site rules need a FIT file.
-		if (!(validator is Decode) && !(validator is GalroVex) && format != global::GalroVex.Model.FileFormat.Fit)
+		if (!(this is Decode) && !(this is GalroVex) && format != global::GalroVex.Model.FileFormat.Fit)
 		{
 			return false;
 		}
