@@ -186,8 +186,7 @@ namespace GalroVex.Ui.Behaviors
 
             dataGrid.Columns.Clear();
             foreach (var definition in columns) {
-                var column = CreateColumn(definition, prettifyFields, onUnsavedChanges);
-                dataGrid.Columns.Add(column);
+                dataGrid.Columns.Add(CreateColumn(definition, prettifyFields, onUnsavedChanges));
             }
         }
 
@@ -202,8 +201,6 @@ namespace GalroVex.Ui.Behaviors
         }
 
         private static DataGridColumn CreateTextColumn(FieldColumnDefinition definition, bool prettify) {
-            var converter = new MesgFieldValueConverter(prettify);
-
             // The binding is one-way, so edits in this column are not pushed back to Mesg by the
             // binding. Committed values only reach the record through the OnCellEditEnding
             // handler, if one is set.
@@ -213,7 +210,7 @@ namespace GalroVex.Ui.Behaviors
                 IsVisible = definition.IsVisible,
                 Binding = new Binding {
                     Path = "Mesg",
-                    Converter = converter,
+                    Converter = new MesgFieldValueConverter(prettify),
                     ConverterParameter = definition.Name,
                     Mode = BindingMode.OneWay
                 }
@@ -228,8 +225,6 @@ namespace GalroVex.Ui.Behaviors
                     return null;
                 }
 
-                var converter = new MessageWrapperFieldValueConverter(wrapper, prettify);
-
                 var comboBox = new ComboBox
                 {
                     Name = definition.Name,
@@ -240,7 +235,7 @@ namespace GalroVex.Ui.Behaviors
                     [!SelectingItemsControl.SelectedValueProperty] = new Binding
                     {
                         Path = "Mesg",
-                        Converter = converter,
+                        Converter = new MessageWrapperFieldValueConverter(wrapper, prettify),
                         ConverterParameter = definition.Name,
                         Mode = BindingMode.OneWay
                     }

@@ -74,13 +74,13 @@ public partial class FileViewModel : ViewModelBase, IFileViewModel
         }
     }
 
-    public async Task HandleExportClicked(OpenFile uif)
+    public async Task HandleExportClicked(OpenFile file)
     {
-        var bytes = uif.Activity.Version!.Bytes;
+        var bytes = file.Activity.Version!.Bytes;
         var formats = await Exporter.GetFormatsAsync(bytes);
         try
         {
-            await _storage.SaveAsync(uif.Activity.Name ?? "", formats, FileFormat.DetectOrAssumeFit(bytes),
+            await _storage.SaveAsync(file.Activity.Name ?? "", formats, FileFormat.DetectOrAssumeFit(bytes),
                 async format => (await Exporter.GetBytesAsync(bytes, format)).Match(b => b, e => throw new InvalidOperationException(e)));
         }
         catch (InvalidOperationException e)
@@ -90,12 +90,12 @@ public partial class FileViewModel : ViewModelBase, IFileViewModel
     }
 
     /// <summary>Asks first about the Garmin Connect copy of a linked activity.</summary>
-    public void HandleDeleteClicked(OpenFile uif)
+    public void HandleDeleteClicked(OpenFile file)
     {
-        if (RemoteDelete is { } remote && uif.Activity.FindLink(OnlineSite.Garmin) is not null)
-            remote.Show([uif], () => FileDelete.Show(uif));
+        if (RemoteDelete is { } remote && file.Activity.FindLink(OnlineSite.Garmin) is not null)
+            remote.Show([file], () => FileDelete.Show(file));
         else
-            FileDelete.Show(uif);
+            FileDelete.Show(file);
     }
 
     public async void HandleFileDropped(IStorageFile file)
@@ -146,35 +146,35 @@ public partial class FileViewModel : ViewModelBase, IFileViewModel
         }
     }
 
-    public async void LoadOrUnload(OpenFile uif)
+    public async void LoadOrUnload(OpenFile file)
     {
-        if (uif.Load != LoadState.None)
+        if (file.Load != LoadState.None)
         {
-            uif.Load = LoadState.None;
+            file.Load = LoadState.None;
             return;
         }
 
         using var loading = new CancellationTokenSource();
         _loading = loading;
-        LoadingFile = uif;
+        LoadingFile = file;
         try
         {
-            var read = await ActivityReader.ReadAsync(uif.Activity.Version!.Bytes, ct: loading.Token);
+            var read = await ActivityReader.ReadAsync(file.Activity.Version!.Bytes, ct: loading.Token);
             if (read.TryGetValue(out var r, out var f))
             {
-                uif.Load = new LoadState.Loaded(r.Fit);
+                file.Load = new LoadState.Loaded(r.Fit);
                 if (r.Recoveries.Count > 0)
                 {
-                    await _files.SaveRecoveriesAsync(uif, r.Fit, r.Recoveries);
+                    await _files.SaveRecoveriesAsync(file, r.Fit, r.Recoveries);
                 }
             }
             else if (f is ReadFailure.NoTimestamps n)
             {
-                uif.Load = new LoadState.NeedsTimestamps(n.Track);
+                file.Load = new LoadState.NeedsTimestamps(n.Track);
             }
             else
             {
-                Message = $"{uif.Activity.Name}: {f.Message}";
+                Message = $"{file.Activity.Name}: {f.Message}";
             }
         }
         catch (OperationCanceledException)

@@ -27,13 +27,13 @@ public interface IFileViewModel
         
     Task HandleImportClicked();
 
-    Task HandleExportClicked(OpenFile uif);
+    Task HandleExportClicked(OpenFile file);
 
-    void HandleDeleteClicked(OpenFile uif);
+    void HandleDeleteClicked(OpenFile file);
         
     void HandleFileDropped(IStorageFile file);
 
-    void LoadOrUnload(OpenFile uif);
+    void LoadOrUnload(OpenFile file);
 
     void CancelLoad();
 }

@@ -78,14 +78,14 @@ public partial class LapListViewModel : ViewModelBase, ILapViewModel
         {
             return;
         }
-        var laps = Edited(fit, (row, lap) => row.Distance.Meters() == DistanceOf(lap).Meters()).ToList();
-        if (laps.Count == 0)
+        var editedLaps = Edited(fit, (row, lap) => row.Distance.Meters() == DistanceOf(lap).Meters()).ToList();
+        if (editedLaps.Count == 0)
         {
             return;
         }
 
         var edited = new FitFile(fit);
-        foreach (var i in laps)
+        foreach (var i in editedLaps)
         {
             edited = new SetLapDistanceEdit(edited, i, Laps[i].Distance.Meters()).Apply();
         }

@@ -19,9 +19,9 @@ public class MainWindowViewModel(IFileService files, IStorageAdapter storage) : 
     public NotifyViewModel Notify => field ??= new(files, FileList);
 
     /// <summary>The device stand-in (stubs/Device): the folder GALROVEX_DEVICE_FOLDER names.</summary>
-    FolderDeviceAdapter Devices => field ??= new(Bus);
+    FolderDeviceAdapter DeviceAdapter => field ??= new(Bus);
 
-    public DeviceFileImportViewModel DeviceImport => field ??= new(FileList, Notify.Notifier, Bus, Devices, () => Devices.Devices);
+    public DeviceFileImportViewModel DeviceImport => field ??= new(FileList, Notify.Notifier, Bus, DeviceAdapter, () => DeviceAdapter.Devices);
 
     public LapListViewModel LapList => field ??= new(files, FileList);
 

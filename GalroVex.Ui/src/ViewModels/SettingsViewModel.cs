@@ -45,7 +45,7 @@ public partial class Session : ViewModelBase
 /// </summary>
 public partial class SettingsViewModel : ViewModelBase
 {
-    // The first commit names no address for these pages.
+    // Placeholder addresses under galrovex.example: the real pages are not known.
     public const string TermsUrl = "https://galrovex.example/terms";
     public const string SignUpUrl = "https://galrovex.example/signup";
     public const string ManagePaymentsUrl = "https://galrovex.example/payments";
