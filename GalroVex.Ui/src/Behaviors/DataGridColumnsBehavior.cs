@@ -251,8 +251,7 @@ namespace GalroVex.Ui.Behaviors
                     }
                     // A reused cell gets another row's record; a selection that only mirrors the
                     // record's stored value is not an edit.
-                    var stored = new MessageWrapperFieldValueConverter(current, prettify)
-                        .Convert(current.Mesg, typeof(object), definition.Name, CultureInfo.CurrentCulture);
+                    var stored = MessageWrapper.GetText(current.Mesg, definition.Name, prettify, CultureInfo.CurrentCulture);
                     if(Equals(stored, comboBox.SelectedValue)) {
                         return;
                     }
