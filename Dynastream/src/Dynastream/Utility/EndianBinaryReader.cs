@@ -61,7 +61,7 @@ namespace Dynastream.Utility
                 byte[] buff = new byte[2];
                 // Reads until the buffer is full, so at the end of the stream this throws
                 // as the little-endian path does.
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToInt16(buff, 0);
             }
@@ -79,7 +79,7 @@ namespace Dynastream.Utility
             if (IsBigEndian)
             {   // Big-Endian
                 byte[] buff = new byte[2];
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToUInt16(buff, 0);
             }
@@ -97,7 +97,7 @@ namespace Dynastream.Utility
             if (IsBigEndian)
             {   // Big-Endian
                 byte[] buff = new byte[4];
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToInt32(buff, 0);
             }
@@ -115,7 +115,7 @@ namespace Dynastream.Utility
             if (IsBigEndian)
             {   // Big-Endian
                 byte[] buff = new byte[4];
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToUInt32(buff, 0);
             }
@@ -133,7 +133,7 @@ namespace Dynastream.Utility
             if (IsBigEndian)
             {   // Big-Endian
                 byte[] buff = new byte[8];
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToInt64(buff, 0);
             }
@@ -151,7 +151,7 @@ namespace Dynastream.Utility
             if (IsBigEndian)
             {   // Big-Endian
                 byte[] buff = new byte[8];
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToUInt64(buff, 0);
             }
@@ -169,7 +169,7 @@ namespace Dynastream.Utility
             if (IsBigEndian)
             {   // Big-Endian
                 byte[] buff = new byte[4];
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToSingle(buff, 0);
             }
@@ -187,27 +187,13 @@ namespace Dynastream.Utility
             if (IsBigEndian)
             {   // Big-Endian
                 byte[] buff = new byte[8];
-                ReadFully(buff);
+                BaseStream.ReadExactly(buff);
                 Array.Reverse(buff);
                 return BitConverter.ToDouble(buff, 0);
             }
             else
             {   // Little-Endian
                 return base.ReadDouble();
-            }
-        }
-
-        private void ReadFully(byte[] buff)
-        {
-            int offset = 0;
-            while (offset < buff.Length)
-            {
-                int n = this.Read(buff, offset, buff.Length - offset);
-                if (n == 0)
-                {
-                    throw new EndOfStreamException();
-                }
-                offset += n;
             }
         }
         #endregion
